@@ -1,0 +1,17 @@
+using System;
+
+namespace FenmeVia.Core.Server.Helpers
+{
+    public class ServerHelper
+    {
+        /// <summary>
+        /// ISO 8601 round-trip text. Utc kind gets +00:00; Local or Unspecified kinds get the
+        /// device's offset.
+        /// </summary>
+        public static string ServerDate(DateTime date)
+        {
+            DateTimeOffset offset = date;
+            return string.Format("{0}", offset.ToString("o"));
+        }
+    }
+}

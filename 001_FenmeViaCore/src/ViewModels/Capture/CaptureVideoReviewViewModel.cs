@@ -1,0 +1,17 @@
+using Cirrious.MvvmCross.ViewModels;
+using FenmeVia.Core.Enums;
+using FenmeVia.Core.UploadManager.Enums;
+
+namespace FenmeVia.Core.ViewModels.Capture
+{
+    /// <summary>
+    /// Review screen for video; all behaviour comes from the review base.
+    /// </summary>
+    public class CaptureVideoReviewViewModel
+        : BaseCaptureReviewViewModel
+    {
+	    public CaptureVideoReviewViewModel()
+	    {
+	    }
+    }
+}

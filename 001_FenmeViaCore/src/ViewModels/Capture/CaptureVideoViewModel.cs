@@ -1,0 +1,93 @@
+using Cirrious.MvvmCross.ViewModels;
+using FenmeVia.Core.Models;
+using FenmeVia.Core.Enums;
+using FenmeVia.Core.UploadManager.Enums;
+
+
+namespace FenmeVia.Core.ViewModels.Capture
+{
+    /// <summary>
+    /// Video capture screen; saved items are typed as VideoReport and eVideo.
+    /// </summary>
+    public class CaptureVideoViewModel
+        : BaseCaptureViewModel
+    {
+	    private string _helpText;
+
+	    public IMvxCommand HelpCommand
+	    {
+		    get
+		    {
+			    return new MvxCommand(
+				    () =>
+				    DoHelp());
+		    }
+	    }
+
+	    private void DoHelp()
+	    {
+		    ShowGeneralHelp("CaptureVideoHelpViewModel");
+	    }
+
+	    public IMvxCommand ReviewCommand
+	    {
+		    get
+		    {
+			    return new MvxCommand(
+				    () =>
+				    DoReviewCommand());
+		    }
+	    }
+
+        /// <summary>
+        /// Unlike the photo and audio screens, passes only mediaFileName and no fromPolifePicker
+        /// value.
+        /// </summary>
+        private void DoReviewCommand()
+        {
+            ShowViewModel<CaptureVideoReviewViewModel>(new { mediaFileName = this.MediaFileName });
+            return;
+        }
+
+		protected override MediaItemType MediaItemType
+		{
+			get 
+			{ 
+				return MediaItemType.VideoReport; 
+			}
+		}
+
+		protected override MediaType MediaType
+		{
+			get 
+			{ 
+				return MediaType.eVideo; 
+			}
+
+		}
+
+	    public string HelpText
+	    {
+			get { return _helpText; }
+		    set
+			{
+			    _helpText = value;
+			    RaisePropertyChanged(() => HelpText);
+		    }
+	    }
+
+	    /// <summary>
+	    /// HelpText is filled at construction from the "HelpBody2" text resource, so bindings see
+	    /// it immediately.
+	    /// </summary>
+	    public CaptureVideoViewModel()
+	    {
+		    GetHelpText();
+	    }
+
+	    public void GetHelpText()
+	    {
+		    HelpText = TextSource.GetText("HelpBody2");
+	    }
+    }
+}

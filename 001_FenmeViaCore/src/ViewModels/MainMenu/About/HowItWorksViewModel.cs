@@ -1,0 +1,14 @@
+using Cirrious.MvvmCross.ViewModels;
+using Cirrious.MvvmCross.Commands;
+
+namespace FenmeVia.Core.ViewModels.MainMenu.About
+{
+    /// <summary>
+    /// Static page explaining how the app works.
+    /// </summary>
+    public class HowItWorksViewModel
+        : BaseAboutViewModel
+    {
+	    
+    }
+}
