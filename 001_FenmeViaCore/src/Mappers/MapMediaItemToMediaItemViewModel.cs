@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using FenmeVia.Core.Models.Media;
 using FenmeVia.Core.Models;
 using FenmeVia.Core.ViewModels.Media;
 

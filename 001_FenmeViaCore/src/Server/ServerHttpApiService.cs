@@ -1,7 +1,6 @@
 using Cirrious.CrossCore;
 using RestSharp;
 using System;
-using FenmeVia.Core.Exceptions;
 using FenmeVia.Core.Interfaces;
 using FenmeVia.Core.Models;
 using FenmeVia.Core.Server.RequestModels;
@@ -145,7 +144,7 @@ namespace FenmeVia.Core.Server
             restRequest.AddParameter("media_type", mediaMetaInformationUploadRequest.Media_Type);
 
             // Pixel sizes are only sent for photo items; other media types omit them.
-            if (mediaMetaInformationUploadRequest.MediaItemType == MediaItemType.Photo ||
+            if (mediaMetaInformationUploadRequest.MediaItemType == MediaItemType.PhotoReport ||
                 mediaMetaInformationUploadRequest.MediaItemType == MediaItemType.PhotoReport)
             {
                 restRequest.AddParameter("pixel_x_size", mediaMetaInformationUploadRequest.Pixel_X_Size);
@@ -190,7 +189,7 @@ namespace FenmeVia.Core.Server
             
             // The request field holds just the file name; the bytes are read from the media
             // storage directory.
-            var path = Helpers.FileUtils.GetMediaStorageDir(mediaDataUploadRequest.File);
+            var path = FenmeVia.Core.Helpers.FileUtils.GetMediaStorageDir(mediaDataUploadRequest.File);
             // Reads the whole file into memory on the calling thread; a missing file throws here
             // before any request is sent.
             var bytes = System.IO.File.ReadAllBytes(path);

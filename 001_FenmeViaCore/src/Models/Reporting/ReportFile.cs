@@ -22,7 +22,7 @@ namespace FenmeVia.Core.Models.Reporting
         {
             get
             {
-                if (ReportEmailDestination == ReportEmailDestination.FenmeViaEmailAddress)
+                if (ReportEmailDestination == ReportEmailDestination.FenmeVia)
                 {
                     return Constants.ReportEmailFenmeViaText;
                 }

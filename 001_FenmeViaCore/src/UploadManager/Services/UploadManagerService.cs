@@ -7,8 +7,6 @@ using FenmeVia.Core.Models;
 using FenmeVia.Core.Server;
 using FenmeVia.Core.Server.RequestModels;
 using FenmeVia.Core.Server.ResponseModels;
-using FenmeVia.Core.Server.Services;
-using FenmeVia.Core.Server.Services.Implementations;
 using FenmeVia.Core.UploadManager.Enums;
 using FenmeVia.Core.UploadManager.Models;
 

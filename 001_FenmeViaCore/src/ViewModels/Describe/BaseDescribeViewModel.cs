@@ -1,6 +1,5 @@
 using System;
 using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Commands;
 using FenmeVia.Core.Services;
 using System.Timers;
 using Cirrious.CrossCore.Platform;
@@ -8,7 +7,6 @@ using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Plugins.File;
 using Cirrious.MvvmCross.Views;
 using FenmeVia.Core.Interfaces;
-using FenmeVia.Core.Interfaces.Connectivity;
 using FenmeVia.Core.ViewModels.DescribeOrReport;
 
 namespace FenmeVia.Core.ViewModels.Describe

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Cirrious.CrossCore.Droid.Converters;
 using Cirrious.MvvmCross.Plugins.File;
 using Cirrious.MvvmCross.ViewModels;
 using FenmeVia.Core.Enums;
 using FenmeVia.Core.Mappers;
 using FenmeVia.Core.Models;
-using FenmeVia.Core.Repositories;
 using FenmeVia.Core.ViewModels.Capture;
-using FenmeVia.Core.Ioc;
 
 namespace FenmeVia.Core.ViewModels.Media
 {
@@ -42,7 +39,7 @@ namespace FenmeVia.Core.ViewModels.Media
                 _showHelpButton = true;
             }
             MediaSelectMode = _whatToDo == WhatToDo.DescribeReview
-                ? MediaSelectModeType.OnlyOneItem
+                ? MediaSelectModeType.OneItemOnly
                 : MediaSelectModeType.ManyItems;
 
             // Review mode starts with an empty selection so an earlier pick is never played back
@@ -63,7 +60,7 @@ namespace FenmeVia.Core.ViewModels.Media
             LoadMediaItems();
 
             // In single-item mode the stored selection is shown once, then dropped.
-            if (MediaSelectMode == MediaSelectModeType.OnlyOneItem) //we should clear the list now as once it's displayed we've displayed it
+            if (MediaSelectMode == MediaSelectModeType.OneItemOnly) //we should clear the list now as once it's displayed we've displayed it
             {
                 MediaSelectedItemsRepository.Clear();
                 SelectedItems.Clear();
@@ -194,7 +191,7 @@ namespace FenmeVia.Core.ViewModels.Media
         {
             // In single-item mode a new pick replaces any earlier one, both in memory and in the
             // repository.
-            if (MediaSelectMode == MediaSelectModeType.OnlyOneItem)
+            if (MediaSelectMode == MediaSelectModeType.OneItemOnly)
                 ClearSelectedItems();
 
             selected.IsItemSelected = true;
@@ -203,7 +200,7 @@ namespace FenmeVia.Core.ViewModels.Media
 
             // In single-item mode picking finishes the screen at once: for review that means
             // playback starts.
-            if (MediaSelectMode == MediaSelectModeType.OnlyOneItem)
+            if (MediaSelectMode == MediaSelectModeType.OneItemOnly)
                 DoDone();
         }
 

@@ -1,6 +1,5 @@
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Commands;
 
 namespace FenmeVia.Core.ViewModels.MainMenu.About
 {

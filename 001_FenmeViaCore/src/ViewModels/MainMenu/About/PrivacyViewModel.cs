@@ -1,5 +1,4 @@
 using Cirrious.MvvmCross.ViewModels;
-using Cirrious.MvvmCross.Commands;
 
 namespace FenmeVia.Core.ViewModels.MainMenu.About
 {

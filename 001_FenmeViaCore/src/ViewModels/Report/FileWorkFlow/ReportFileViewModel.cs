@@ -130,7 +130,7 @@ namespace FenmeVia.Core.ViewModels.Report.FileWorkFlow
             ReportFileSendService.ReportFile = new ReportFile
             {
                 Report_Subject = Subject,
-                ReportEmailDestination = SendToEvidenceOrg ? ReportEmailDestination.Organisation : ReportEmailDestination.EmailAddress,
+                ReportEmailDestination = SendToEvidenceOrg ? ReportEmailDestination.FenmeVia : ReportEmailDestination.PrivateEmailAddress,
                 EmailAddress = SendToEvidenceOrg ? string.Empty : EmailAddress
             };
 

@@ -99,7 +99,7 @@ namespace FenmeVia.Core.ViewModels.Report.PoliceWorkFlow
                                               // through silently with no navigation and no error.
                                               switch (policeAreaEnum)
                                               {
-											  case PoliceAreaEnum.NotSelected:
+											  case PoliceAreaEnum.None:
 													ReportError("This feature is only supported in the listed areas. Please select an area.");
                                                       break;
                                                   case PoliceAreaEnum.London:

@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using Cirrious.CrossCore;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FenmeVia.Tests
+{
+    /// <summary>One phone folder for the whole run (the app keeps its storage folder for the process);
+    /// each test starts with it empty and with an empty container.</summary>
+    public static class Phone
+    {
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "fenmevia-tests-" + Environment.ProcessId);
+
+        public static void Reset()
+        {
+            Android.App.Application.DeviceFolder = Folder;
+            if (Directory.Exists(Folder))
+            {
+                foreach (var file in Directory.GetFiles(Folder, "*", SearchOption.AllDirectories)) File.Delete(file);
+            }
+            Mvx.ClearAllRegistrations();
+            new Cirrious.MvvmCross.Plugins.File.PluginLoader().EnsureLoaded();
+        }
+    }
+}
