@@ -521,6 +521,20 @@ namespace FenmeVia.UI.Droid {
             
             // aapt resource value: 0x7f02005b
             public const int tabReportImageSmall = 2130837595;
+
+            public const int AncStatements = 2130837596;
+
+            public const int capture_icon_242x374_tab = 2130837597;
+
+            public const int describe_icon_242x374_tab = 2130837598;
+
+            public const int freevol = 2130837599;
+
+            public const int ic_red_pin = 2130837600;
+
+            public const int london_otherimage = 2130837601;
+
+            public const int report_icon_242x374_tab = 2130837602;
             
             static Drawable() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -831,6 +845,74 @@ namespace FenmeVia.UI.Droid {
             
             // aapt resource value: 0x7f070011
             public const int zoomButton = 2131165201;
+
+            public const int ContinueButton = 2131165284;
+
+            public const int GeocodeButton = 2131165285;
+
+            public const int LocationNameTextView = 2131165286;
+
+            public const int RuntimeButton = 2131165287;
+
+            public const int SampleMapView = 2131165288;
+
+            public const int StatementLayout = 2131165289;
+
+            public const int StatementView = 2131165290;
+
+            public const int ZoomCurrentLocationButton = 2131165291;
+
+            public const int audio_preview_panel = 2131165292;
+
+            public const int button_deleteRecording = 2131165293;
+
+            public const int button_done = 2131165294;
+
+            public const int button_reRecord = 2131165295;
+
+            public const int button_report = 2131165296;
+
+            public const int button_take_photo = 2131165297;
+
+            public const int camera_preview = 2131165298;
+
+            public const int capture_LinearLayout_Container = 2131165299;
+
+            public const int capture_audio_review = 2131165300;
+
+            public const int container = 2131165301;
+
+            public const int date_Button_PickDate = 2131165302;
+
+            public const int describe_LinearLayout_Container = 2131165303;
+
+            public const int detailsTextView = 2131165304;
+
+            public const int emailAddressEditText = 2131165305;
+
+            public const int importPhotoMediaButton = 2131165306;
+
+            public const int importVideoMediaButton = 2131165307;
+
+            public const int includeMobile_CheckBox = 2131165308;
+
+            public const int login_password = 2131165309;
+
+            public const int register_label = 2131165310;
+
+            public const int report_LinearLayout_Container = 2131165311;
+
+            public const int saveButton = 2131165312;
+
+            public const int startButton = 2131165313;
+
+            public const int surface_view = 2131165314;
+
+            public const int textView1 = 2131165315;
+
+            public const int time_Button = 2131165316;
+
+            public const int videoSurfaceContainer = 2131165317;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1019,6 +1101,86 @@ namespace FenmeVia.UI.Droid {
             
             // aapt resource value: 0x7f030036
             public const int Panel_Search = 2130903094;
+
+            public const int About = 2130903095;
+
+            public const int AccountView = 2130903096;
+
+            public const int AudioCrimeStatement = 2130903097;
+
+            public const int AudioStatement = 2130903098;
+
+            public const int CaptureAudioReview = 2130903099;
+
+            public const int CaptureImportMediaView = 2130903100;
+
+            public const int CapturePhoto = 2130903101;
+
+            public const int CaptureVideo = 2130903102;
+
+            public const int CaptureVideoReview = 2130903103;
+
+            public const int ConfirmAccount = 2130903104;
+
+            public const int DescribeAudioStatementOptionsView = 2130903105;
+
+            public const int DescribeOrReportMedia = 2130903106;
+
+            public const int ForgottenPasswordView = 2130903107;
+
+            public const int GeneralHelp = 2130903108;
+
+            public const int How = 2130903109;
+
+            public const int Ipr = 2130903110;
+
+            public const int Login = 2130903111;
+
+            public const int LoginConfirmAccountView = 2130903112;
+
+            public const int MainMenu = 2130903113;
+
+            public const int RegisterView = 2130903114;
+
+            public const int ReportFile = 2130903115;
+
+            public const int ReportFileDescribeIncident = 2130903116;
+
+            public const int ReportFilePreviewAndSend = 2130903117;
+
+            public const int ReportHateLondonSplashView = 2130903118;
+
+            public const int ReportHateOptionsView = 2130903119;
+
+            public const int ReportHateSussexSplashView = 2130903120;
+
+            public const int ReportOptions = 2130903121;
+
+            public const int ReportPolice = 2130903122;
+
+            public const int ReportPoliceDescribeIncident = 2130903123;
+
+            public const int ReportPoliceOptions = 2130903124;
+
+            public const int ReportPolicePreviewAndSend = 2130903125;
+
+            public const int SelectMedia = 2130903126;
+
+            public const int SimpleHelpView = 2130903127;
+
+            public const int SimpleMapView = 2130903128;
+
+            public const int SpecialisedHelpView = 2130903129;
+
+            public const int StatementView = 2130903130;
+
+            public const int Terms = 2130903131;
+
+            public const int TestView = 2130903132;
+
+            public const int WebViewOnly = 2130903133;
+
+            public const int WelcomeView = 2130903134;
             
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

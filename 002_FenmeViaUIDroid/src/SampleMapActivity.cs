@@ -15,7 +15,6 @@ using FenmeVia.Core.Interfaces;
 using FenmeVia.Core.Models;
 using FenmeVia.Core.Server.Enums;
 using FenmeVia.Core.Services;
-using WitnessCore.Core;
 using Address = Android.Locations.Address;
 
 namespace FenmeVia.UI.Droid
@@ -64,7 +63,7 @@ namespace FenmeVia.UI.Droid
                     // An unknown or unparsable "LoadedFrom" value falls back to None; with no
                     // extra at all the field keeps its default.
                     if (!MapsCoordinatorLoadedFromType.TryParse(loadedFrom, out _mapsCoordinatorLoadedFromType))
-                        _mapsCoordinatorLoadedFromType = MapsCoordinatorLoadedFromType.None;
+                        _mapsCoordinatorLoadedFromType = MapsCoordinatorLoadedFromType.Unknown;
                 }
             }
 

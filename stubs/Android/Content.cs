@@ -67,25 +67,36 @@ namespace Android.Content
     {
         public const string ActionCall = "android.intent.action.CALL";
         public const string ActionDial = "android.intent.action.DIAL";
+        public const string ActionGetContent = "android.intent.action.GET_CONTENT";
+        public const string ActionPick = "android.intent.action.PICK";
+        public const string ActionChooser = "android.intent.action.CHOOSER";
 
         public Intent() { }
-        public Intent(Context context, Type type) { Component = type; }
+        public Intent(Context packageContext, Type type) { Component = type; }
         public Intent(string action) { Action = action; }
         public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
 
         public string Action { get; set; }
         public Android.Net.Uri Data { get; set; }
+        public string Type { get; private set; }
         public Type Component { get; set; }
-        public readonly Dictionary<string, object> Extras = new Dictionary<string, object>();
+        public Android.OS.Bundle Extras { get; } = new Android.OS.Bundle();
 
-        public Intent PutExtra(string name, string value) { Extras[name] = value; return this; }
-        public Intent PutExtra(string name, int value) { Extras[name] = value; return this; }
-        public Intent PutExtra(string name, bool value) { Extras[name] = value; return this; }
+        public Intent PutExtra(string name, string value) { Extras.Put(name, value); return this; }
+        public Intent PutExtra(string name, int value) { Extras.Put(name, value); return this; }
+        public Intent PutExtra(string name, bool value) { Extras.Put(name, value); return this; }
+        public Intent PutExtra(string name, Android.OS.IParcelable value) { Extras.Put(name, value); return this; }
+        public Intent SetType(string type) { Type = type; return this; }
 
-        public string GetStringExtra(string name)
+        public string GetStringExtra(string name) { return Extras.GetString(name); }
+
+        /// <summary>The phone's app chooser over the target intent: the target itself is what is answered.</summary>
+        public static Intent CreateChooser(Intent target, string title)
         {
-            object value;
-            return Extras.TryGetValue(name, out value) ? Convert.ToString(value) : null;
+            var chooser = new Intent(ActionChooser);
+            chooser.Extras.Put("android.intent.extra.INTENT", target);
+            chooser.Extras.Put("android.intent.extra.TITLE", title);
+            return chooser;
         }
 
         public override string ToString()
@@ -93,9 +104,22 @@ namespace Android.Content
             var parts = new List<string>();
             if (Action != null) parts.Add(Action);
             if (Data != null) parts.Add(Data.ToString());
+            if (Type != null) parts.Add(Type);
             if (Component != null) parts.Add(Component.Name);
-            foreach (var pair in Extras) parts.Add(pair.Key + "=" + pair.Value);
+            foreach (var key in Extras.KeySet()) parts.Add(key + "=" + Extras.Get(key));
             return string.Join(" ", parts);
+        }
+    }
+
+    /// <summary>The phone's media store: a media uri is a file, and its _data column is the file's path.</summary>
+    public class ContentResolver : Java.Lang.Object
+    {
+        internal static readonly ContentResolver Default = new ContentResolver();
+
+        public Android.Database.ICursor Query(Android.Net.Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder)
+        {
+            if (uri == null || uri.Scheme != "file") return null;
+            return new Android.Database.FileCursor(projection, uri.Path);
         }
     }
 
@@ -104,6 +128,14 @@ namespace Android.Content
         public DialogClickEventArgs(int which) { Which = which; }
         public int Which { get; private set; }
     }
+}
+
+namespace Android.Content.PM
+{
+    [Flags]
+    public enum ConfigChanges { Orientation = 128, KeyboardHidden = 32, ScreenSize = 1024 }
+
+    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, SensorPortrait = 7 }
 }
 
 namespace Android.Content.Res
@@ -125,6 +157,11 @@ namespace Android.Content.Res
     public class Resources : Java.Lang.Object
     {
         internal static readonly Resources System = new Resources();
+
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id)
+        {
+            return new Android.Graphics.Drawables.Drawable(id);
+        }
 
         /// <summary>Looks the name up in the app's generated Resource class (Resource.Drawable, Resource.Id, ...).</summary>
         public int GetIdentifier(string name, string defType, string defPackage)

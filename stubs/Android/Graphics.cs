@@ -2,6 +2,7 @@
 // SixLabors.ImageSharp.
 using System.IO;
 using SixLabors.ImageSharp;
+using Rectangle = SixLabors.ImageSharp.Rectangle;
 using SixLabors.ImageSharp.Formats.Jpeg;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
@@ -17,6 +18,16 @@ namespace Android.Graphics
         internal Image<Rgba32> Image { get; private set; }
         public int Width { get { return Image.Width; } }
         public int Height { get { return Image.Height; } }
+
+        /// <summary>The part of the source, turned by the matrix.</summary>
+        public static Bitmap CreateBitmap(Bitmap source, int x, int y, int width, int height, Matrix m, bool filter)
+        {
+            return new Bitmap(source.Image.Clone(c =>
+            {
+                c.Crop(new Rectangle(x, y, width, height));
+                if (m != null && m.Degrees % 360 != 0) c.Rotate(m.Degrees);
+            }));
+        }
 
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
         {
@@ -37,8 +48,34 @@ namespace Android.Graphics
         public override void Dispose() { Image.Dispose(); }
     }
 
+    public class Matrix : Java.Lang.Object
+    {
+        internal float Degrees;
+        public bool PostRotate(float degrees) { Degrees += degrees; return true; }
+    }
+
+    [System.Flags]
+    public enum PaintFlags { UnderlineText = 8 }
+
+    public enum Format { Opaque = -1, Rgb565 = 4 }
+
     public static class BitmapFactory
     {
+        public class Options : Java.Lang.Object
+        {
+            public int InSampleSize { get; set; }
+        }
+
+        /// <summary>Decodes the image at 1/InSampleSize of its size.</summary>
+        public static Bitmap DecodeFile(string pathName, Options opts)
+        {
+            var bitmap = DecodeFile(pathName);
+            if (bitmap == null || opts == null || opts.InSampleSize <= 1) return bitmap;
+            var sample = opts.InSampleSize;
+            bitmap.Image.Mutate(c => c.Resize(System.Math.Max(1, bitmap.Width / sample), System.Math.Max(1, bitmap.Height / sample)));
+            return bitmap;
+        }
+
         /// <summary>Decodes the image file; null when it is missing or not an image.</summary>
         public static Bitmap DecodeFile(string pathName)
         {
@@ -51,6 +88,15 @@ namespace Android.Graphics
                 return null;
             }
         }
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    public class Drawable : Java.Lang.Object
+    {
+        public Drawable(int resourceId) { ResourceId = resourceId; }
+        public int ResourceId { get; private set; }
     }
 }
 
@@ -70,6 +116,24 @@ namespace Android.Media
             return new Android.Graphics.Bitmap(new Image<Rgba32>(320, 240, new Rgba32(0, 0, 0)));
         }
 
+        /// <summary>The duration in milliseconds, as text, from the MP4 header; the date from the file.</summary>
+        public string ExtractMetadata(MetadataKey keyCode)
+        {
+            if (_path == null || !File.Exists(_path)) throw new Java.Lang.RuntimeException("setDataSource failed");
+            switch (keyCode)
+            {
+                case MetadataKey.Duration:
+                    var duration = Mp4.ReadDurationMs(_path);
+                    return duration.HasValue ? duration.Value.ToString() : null;
+                case MetadataKey.Date:
+                    return File.GetLastWriteTimeUtc(_path).ToString("yyyyMMdd'T'HHmmss.fff'Z'");
+                default:
+                    return null;
+            }
+        }
+
         public void Release() { }
     }
+
+    public enum MetadataKey { Date = 5, Duration = 9 }
 }

@@ -16,6 +16,12 @@ namespace Java.Lang
         public Exception(string message) : base(message) { }
     }
 
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+        public RuntimeException(string message) : base(message) { }
+    }
+
     public static class JavaSystem
     {
         public static long CurrentTimeMillis()
@@ -134,4 +140,10 @@ namespace Java.IO
             Inner = new FileStream(file.Path, FileMode.Create, FileAccess.Write);
         }
     }
+}
+
+namespace Java.Util.Zip
+{
+    // The app imports this namespace and uses nothing from it.
+    internal static class NamespaceMarker { }
 }

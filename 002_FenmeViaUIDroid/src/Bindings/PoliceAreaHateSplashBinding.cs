@@ -28,7 +28,7 @@ namespace FenmeVia.UI.Droid.Bindings
 
             PoliceAreaEnum policeArea = (PoliceAreaEnum)Enum.Parse(typeof(PoliceAreaEnum), perpetratorStatus);
 
-            if (policeArea == PoliceAreaEnum.LondonMetropolitanPoliceService)
+            if (policeArea == PoliceAreaEnum.London)
             {
                 this.imageButton.SetImageResource(Resource.Drawable.london_otherimage);
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Android.Media;
 using Android.Runtime;
 using FenmeVia.Core;
-using FenmeVia.Core.Extensions;
 using FenmeVia.Core.Helpers;
 using FenmeVia.Core.Interfaces;
 using FenmeVia.Core.Models;
@@ -25,7 +24,7 @@ namespace FenmeVia.UI.Droid.Services
                 {
                     // Dictionary.Add is safe here because each key is added once; absent tags are
                     // stored as null values.
-                    retDict.Add(ExifItemType.DateTime, exif.GetAttribute("DateTime"));
+                    retDict.Add(ExifItemType.RecordDate, exif.GetAttribute("DateTime"));
                     string coordinateContainer = exif.GetAttribute("UserComment");
 
                     // Latitude and Longitude are added only when UserComment can be turned back
@@ -34,13 +33,13 @@ namespace FenmeVia.UI.Droid.Services
 
                     if (location != null)
                     {
-                        retDict.Add(ExifItemType.Latitude, location.Latitude.ToString());
-                        retDict.Add(ExifItemType.Longitude, location.Longitude.ToString());
+                        retDict.Add(ExifItemType.MediaLocationLat, location.Latitude.ToString());
+                        retDict.Add(ExifItemType.MediaLocationLng, location.Longitude.ToString());
                     }
 
-                    retDict.Add(ExifItemType.DeviceModel, exif.GetAttribute("Model"));
-                    retDict.Add(ExifItemType.ImageWidth, exif.GetAttribute("ImageWidth"));
-                    retDict.Add(ExifItemType.ImageHeight, exif.GetAttribute("ImageLength"));
+                    retDict.Add(ExifItemType.DeviceType, exif.GetAttribute("Model"));
+                    retDict.Add(ExifItemType.PixelXSize, exif.GetAttribute("ImageWidth"));
+                    retDict.Add(ExifItemType.PixelYSize, exif.GetAttribute("ImageLength"));
                 }
             }
 

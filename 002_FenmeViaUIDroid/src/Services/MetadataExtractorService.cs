@@ -33,8 +33,8 @@ namespace FenmeVia.UI.Droid.Services
                     }
 
                     var date = retriever.ExtractMetadata(MetadataKey.Date);
-                    retDict[ExifItemType.Duration] = duration;
-                    retDict[ExifItemType.DateTime] = date;
+                    retDict[ExifItemType.RecordDuration] = duration;
+                    retDict[ExifItemType.RecordDate] = date;
                 }
             }
 

@@ -3,7 +3,6 @@ using Cirrious.MvvmCross.Binding.BindingContext;
 using FenmeVia.Core.ViewModels.Media;
 using Android.Views;
 using Android.Widget;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views
 {

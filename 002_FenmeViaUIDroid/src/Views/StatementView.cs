@@ -35,15 +35,14 @@ namespace FenmeVia.UI.Droid.Views
             // instead of showing an empty screen.
             switch (ViewModel.MediaItem.Type)
 			{
-			    case MediaItemType.VideoFile:
-			    case MediaItemType.VideoRecording:
+			    case MediaItemType.VideoReport:
 			        ShowVideoView();
 			        break;
-			    case MediaItemType.AudioFile:
-			    case MediaItemType.AudioRecording:
+			    case MediaItemType.AudioReport:
+			    case MediaItemType.VideoStatement:
 			        ShowAudioView();
 			        break;
-                case MediaItemType.ImageFile:
+                case MediaItemType.PhotoReport:
 			            ShowImageView();
 			            break;
                 default:

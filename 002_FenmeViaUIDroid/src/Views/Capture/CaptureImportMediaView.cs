@@ -8,7 +8,6 @@ using Android.OS;
 using Android.Provider;
 using Android.Widget;
 using FenmeVia.Core;
-using FenmeVia.Core.Consts;
 using FenmeVia.Core.Enums;
 using FenmeVia.Core.Helpers;
 using FenmeVia.Core.Models;
@@ -87,8 +86,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
         private void ImportAudioButtonOnClick(object sender, EventArgs eventArgs)
         {
             Trace.Info("Button clicked (Import Audio)");
-            ViewModel.SetMediaType(MediaType.Audio);
-            ViewModel.SetMediaItemType(MediaItemType.Media);
+            ViewModel.SetMediaType(MediaType.eAudio);
+            ViewModel.SetMediaItemType(MediaItemType.AudioReport);
 
             var intent = new Intent(Intent.ActionGetContent, MediaStore.Audio.Media.ExternalContentUri);
             intent.SetType("file/*");
@@ -102,8 +101,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
         private void ImportPhotoButtonOnClick(object sender, EventArgs eventArgs)
         {
             Trace.Info("Button clicked (Import Photo)");
-            ViewModel.SetMediaType(MediaType.Image);
-            ViewModel.SetMediaItemType(MediaItemType.Image);
+            ViewModel.SetMediaType(MediaType.ePhoto);
+            ViewModel.SetMediaItemType(MediaItemType.PhotoReport);
 
             var intent = new Intent(Intent.ActionPick, MediaStore.Images.Media.ExternalContentUri);
             StartActivityForResult(intent, ImportPhotoIntent);
@@ -112,8 +111,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
         private void ImportVideoButtonOnClick(object sender, EventArgs eventArgs)
         {
             Trace.Info("Button clicked (Import Video)");
-            ViewModel.SetMediaType(MediaType.Video);
-            ViewModel.SetMediaItemType(MediaItemType.Video);
+            ViewModel.SetMediaType(MediaType.eVideo);
+            ViewModel.SetMediaItemType(MediaItemType.VideoReport);
 
             var intent = new Intent(Intent.ActionPick, MediaStore.Video.Media.ExternalContentUri);
             StartActivityForResult(intent, ImportVideoIntent);
@@ -203,17 +202,17 @@ namespace FenmeVia.UI.Droid.Views.Capture
             if (requestCode == ImportAudioIntent)
             {
                 sourcePath = GetPathToAudio(data.Data);
-                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.Audio, 0).ToString();
+                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.eAudio, 0).ToString();
             }
             else if (requestCode == ImportPhotoIntent)
             {
                 sourcePath = GetPathToImage(data.Data);
-                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.Image, 0).ToString();
+                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.ePhoto, 0).ToString();
             }
             else if (requestCode == ImportVideoIntent)
             {
                 sourcePath = GetPathToVideo(data.Data);
-                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.Video, 0).ToString();
+                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.eVideo, 0).ToString();
             }
             else
             {
@@ -249,7 +248,7 @@ namespace FenmeVia.UI.Droid.Views.Capture
                     // AddToServerUploadQueue, so that the new copy is the file saved and queued.
                     ViewModel.MediaFileName = outputPath;
                     ViewModel.SaveMediaDetails();
-                    ViewModel.AddToServerUploadQueue(UploadJobType.Manual);
+                    ViewModel.AddToServerUploadQueue(UploadJobType.Full);
                 }
                 else
                 {
@@ -273,7 +272,7 @@ namespace FenmeVia.UI.Droid.Views.Capture
 
         private void OnStartStopButtonClick(object sender, EventArgs eventArgs)
         {
-            ViewModel.AddToServerUploadQueue(UploadJobType.Manual);
+            ViewModel.AddToServerUploadQueue(UploadJobType.Full);
         }
 
         #endregion

@@ -14,7 +14,6 @@ using Cirrious.MvvmCross.Plugins.File;
 using FenmeVia.Core;
 using FenmeVia.Core.Helpers;
 using FenmeVia.Core.Interfaces;
-using FenmeVia.Core.PersistentStore.Entities;
 using FenmeVia.Core.Services;
 using FenmeVia.Core.UploadManager.Enums;
 using FenmeVia.Core.ViewModels.Capture;
@@ -233,11 +232,11 @@ namespace FenmeVia.UI.Droid.Views.Capture
 
             if (mediaMode == MediaMode.RecordOnly)
             {
-                ViewModel.AddToServerUploadQueue(UploadJobType.UploadMediaFile);
+                ViewModel.AddToServerUploadQueue(UploadJobType.Full);
             }
             else if (mediaMode == MediaMode.ReviewAndUse)
             {
-                ViewModel.AddToServerUploadQueue(UploadJobType.UploadCapturedMediaFile);
+                ViewModel.AddToServerUploadQueue(UploadJobType.Full);
                 base.ViewModel.ReviewCommand.Execute();
             }
         }

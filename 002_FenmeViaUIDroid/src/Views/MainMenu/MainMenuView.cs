@@ -13,8 +13,6 @@ using FenmeVia.Core;
 using FenmeVia.Core.ViewModels.MainMenu;
 using FenmeVia.Core.Interfaces;
 using FenmeVia.Core.UploadManager;
-using FenmeVia.Core.Model;
-using FenmeVia.Core.Exceptions;
 
 namespace FenmeVia.UI.Droid.Views.MainMenu
 {
@@ -58,9 +56,9 @@ namespace FenmeVia.UI.Droid.Views.MainMenu
 
 			// The system service handles are stored in static fields on first resume and reused
 			// after that.
-			if(LocationService.LocationManager == null)
+			if(FenmeVia.UI.Droid.Services.LocationService.LocationManager == null)
 			{
-				LocationService.LocationManager = (Android.Locations.LocationManager)GetSystemService(Context.LocationService);
+				FenmeVia.UI.Droid.Services.LocationService.LocationManager = (Android.Locations.LocationManager)GetSystemService(Context.LocationService);
 			}
 
 			if(NetworkService.ConnectivityManager == null)

@@ -1,7 +1,6 @@
 using Android.App;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using FenmeVia.Core.ViewModels.Register;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views.Register
 {

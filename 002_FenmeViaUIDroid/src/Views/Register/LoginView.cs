@@ -7,7 +7,6 @@ using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using FenmeVia.Core.ViewModels.Register;
 using FenmeVia.Core.Interfaces;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views.Register
 {

@@ -1,7 +1,6 @@
 using Android.App;
 using Android.Widget;
 using FenmeVia.Core;
-using FenmeVia.Core.Consts;
 using Cirrious.CrossCore;
 using FenmeVia.Core.Interfaces;
 using FenmeVia.Core.ViewModels.Register;

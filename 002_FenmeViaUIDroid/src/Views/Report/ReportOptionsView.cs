@@ -1,7 +1,6 @@
 using Android.App;
 using FenmeVia.Core.ViewModels.Report;
 using Cirrious.MvvmCross.Binding.BindingContext;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views.Report
 {

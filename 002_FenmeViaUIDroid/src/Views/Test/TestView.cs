@@ -4,12 +4,10 @@ using Android.Locations;
 using Android.OS;
 using Android.Widget;
 using Cirrious.MvvmCross.Droid.Views;
-using WitnessCore.Core.Interfaces;
 using FenmeVia.Core.Interfaces;
 using FenmeVia.Core.Models;
 using FenmeVia.Core.ViewModels;
 using FenmeVia.Core.ViewModels.Test;
-using Address = FenmeVia.Core.Models.Address;
 
 namespace FenmeVia.UI.Droid.Views.Test
 {

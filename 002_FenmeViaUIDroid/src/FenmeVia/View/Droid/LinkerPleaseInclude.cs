@@ -7,7 +7,7 @@ using Android.Widget;
 
 using Cirrious.CrossCore.IoC;
 
-namespace FenmeVia.View.Droid
+namespace FenmeVia.UI.Droid
 {
     // ReSharper disable once RedundantNameQualifier
     public class LinkerPleaseInclude

@@ -1,5 +1,6 @@
 using System;
 using Android.App;
+using Android.Content;
 using Android.Media;
 using Android.Views;
 using Android.Widget;

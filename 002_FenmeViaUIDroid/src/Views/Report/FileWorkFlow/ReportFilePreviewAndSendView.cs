@@ -3,7 +3,6 @@ using FenmeVia.Core.ViewModels.Report.FileWorkFlow;
 using Android.Content;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using FenmeVia.Core.Interfaces;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views.Report.FileWorkFlow
 {

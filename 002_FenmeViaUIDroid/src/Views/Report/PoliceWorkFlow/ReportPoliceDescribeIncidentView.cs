@@ -8,11 +8,9 @@ using System;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using FenmeVia.Core;
-using FenmeVia.Core.Converters;
 using FenmeVia.Core.Services;
 using FenmeVia.Core.ViewModels.Describe;
 using FenmeVia.Core.Interfaces;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views.Report.PoliceWorkFlow
 {

@@ -1,6 +1,5 @@
 using Android.App;
 using FenmeVia.Core.ViewModels.Report.PoliceWorkFlow;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views.Report.PoliceWorkFlow
 {

@@ -6,7 +6,6 @@ using FenmeVia.Core;
 using FenmeVia.Core.ViewModels.Report;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using FenmeVia.Core.Interfaces;
-using FenmeVia.UI.Droid.Views.PageSnapping;
 
 namespace FenmeVia.UI.Droid.Views.Report.PoliceWorkFlow
 {
