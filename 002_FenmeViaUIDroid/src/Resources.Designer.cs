@@ -913,6 +913,36 @@ namespace FenmeVia.UI.Droid {
             public const int time_Button = 2131165316;
 
             public const int videoSurfaceContainer = 2131165317;
+
+            public const int about_button = 2131165318;
+
+            public const int about_text = 2131165319;
+
+            public const int credits_button = 2131165320;
+
+            public const int evidence_button = 2131165321;
+
+            public const int help_button = 2131165322;
+
+            public const int help_text = 2131165323;
+
+            public const int help_title = 2131165324;
+
+            public const int how_it_works_button = 2131165325;
+
+            public const int ipr_button = 2131165326;
+
+            public const int login_button = 2131165327;
+
+            public const int page_text = 2131165328;
+
+            public const int privacy_button = 2131165329;
+
+            public const int register_button = 2131165330;
+
+            public const int terms_button = 2131165331;
+
+            public const int welcome_text = 2131165332;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1181,6 +1211,8 @@ namespace FenmeVia.UI.Droid {
             public const int WebViewOnly = 2130903133;
 
             public const int WelcomeView = 2130903134;
+
+            public const int SplashScreen = 2130903135;
             
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

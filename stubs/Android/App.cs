@@ -36,6 +36,8 @@ namespace Android.App
         public static Type ResourceClass { get; set; }
         /// <summary>The app's resources (layouts): the Resources folder beside the app's assembly.</summary>
         public static string ResourcesFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        /// <summary>The app's manifest, copied beside the app's assembly.</summary>
+        public static string ManifestPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Properties", "AndroidManifest.xml");
         /// <summary>The app's assets: the Assets folder beside the app's assembly.</summary>
         public static string AssetsFolder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Assets");
 
@@ -48,6 +50,15 @@ namespace Android.App
                     System.Environment.GetEnvironmentVariable("FENMEVIA_DEVICE_DIR") ?? "device-data"));
             }
             set { _deviceFolder = value; }
+        }
+
+        /// <summary>A new app process: the phone forgets the old one's services, dialogs and toasts.</summary>
+        public static void NewProcess()
+        {
+            _context = null;
+            Context.ForgetSystemServices();
+            lock (Dialog.Open) Dialog.Open.Clear();
+            lock (Android.Widget.Toast.Shown) Android.Widget.Toast.Shown.Clear();
         }
 
         internal static object CreateSystemService(string name)

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.App;
 
 namespace Android.Content
@@ -14,6 +15,11 @@ namespace Android.Content
         public const string InputMethodService = "input_method";
 
         private static readonly Dictionary<string, object> SystemServices = new Dictionary<string, object>();
+
+        internal static void ForgetSystemServices()
+        {
+            lock (SystemServices) SystemServices.Clear();
+        }
 
         /// <summary>The app's private files folder on the phone.</summary>
         public virtual Java.IO.File FilesDir
@@ -42,6 +48,13 @@ namespace Android.Content
 
         public Res.Resources Resources { get { return Res.Resources.System; } }
         public Res.AssetManager Assets { get { return Res.AssetManager.App; } }
+        public PM.PackageManager PackageManager { get { return PM.PackageManager.App; } }
+
+        /// <summary>The phone's preferences file of this name: shared_prefs/&lt;name&gt;.xml in the app's data folder.</summary>
+        public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode)
+        {
+            return new SharedPreferences(Path.Combine(Application.DeviceFolder, "shared_prefs", name + ".xml"));
+        }
         public Context ApplicationContext { get { return Application.Context; } }
         public string PackageName { get { return Application.PackageName; } }
 
@@ -54,6 +67,68 @@ namespace Android.Content
         {
             Application.Host.StartService(this, intent);
             return new ComponentName(intent.Component);
+        }
+    }
+
+    public enum FileCreationMode { Private = 0 }
+
+    public interface ISharedPreferencesEditor
+    {
+        ISharedPreferencesEditor PutString(string key, string value);
+        bool Commit();
+    }
+
+    public interface ISharedPreferences
+    {
+        IDictionary<string, object> All { get; }
+        string GetString(string key, string defValue);
+        ISharedPreferencesEditor Edit();
+    }
+
+    /// <summary>String preferences kept in an XML file, as Android keeps them.</summary>
+    internal class SharedPreferences : Java.Lang.Object, ISharedPreferences, ISharedPreferencesEditor
+    {
+        private static readonly object FileLock = new object();
+        private readonly string _path;
+        private readonly Dictionary<string, string> _edits = new Dictionary<string, string>();
+
+        public SharedPreferences(string path) { _path = path; }
+
+        private Dictionary<string, string> Read()
+        {
+            if (!File.Exists(_path)) return new Dictionary<string, string>();
+            return System.Xml.Linq.XDocument.Load(_path).Root.Elements("string")
+                .ToDictionary(e => (string)e.Attribute("name"), e => e.Value);
+        }
+
+        public IDictionary<string, object> All
+        {
+            get { lock (FileLock) return Read().ToDictionary(p => p.Key, p => (object)p.Value); }
+        }
+
+        public string GetString(string key, string defValue)
+        {
+            string value;
+            lock (FileLock) return Read().TryGetValue(key, out value) ? value : defValue;
+        }
+
+        public ISharedPreferencesEditor Edit() { return this; }
+
+        public ISharedPreferencesEditor PutString(string key, string value) { _edits[key] = value; return this; }
+
+        public bool Commit()
+        {
+            lock (FileLock)
+            {
+                var values = Read();
+                foreach (var edit in _edits) values[edit.Key] = edit.Value;
+                _edits.Clear();
+                Directory.CreateDirectory(Path.GetDirectoryName(_path));
+                new System.Xml.Linq.XDocument(new System.Xml.Linq.XElement("map",
+                    values.Select(p => new System.Xml.Linq.XElement("string", new System.Xml.Linq.XAttribute("name", p.Key), p.Value ?? ""))))
+                    .Save(_path);
+            }
+            return true;
         }
     }
 
@@ -136,6 +211,46 @@ namespace Android.Content.PM
     public enum ConfigChanges { Orientation = 128, KeyboardHidden = 32, ScreenSize = 1024 }
 
     public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, SensorPortrait = 7 }
+
+    public class PackageInfo : Java.Lang.Object
+    {
+        public string PackageName { get; internal set; }
+        public string VersionName { get; internal set; }
+        public int VersionCode { get; internal set; }
+    }
+
+    /// <summary>What the app's manifest (Properties/AndroidManifest.xml beside the app) declares.</summary>
+    public class PackageManager : Java.Lang.Object
+    {
+        internal static readonly PackageManager App = new PackageManager();
+        private static readonly System.Xml.Linq.XNamespace Android = "http://schemas.android.com/apk/res/android";
+
+        private static System.Xml.Linq.XElement Manifest
+        {
+            get { return System.Xml.Linq.XDocument.Load(Application.ManifestPath).Root; }
+        }
+
+        public PackageInfo GetPackageInfo(string packageName, int flags)
+        {
+            var manifest = Manifest;
+            return new PackageInfo
+            {
+                PackageName = (string)manifest.Attribute("package"),
+                VersionName = (string)manifest.Attribute(Android + "versionName"),
+                VersionCode = (int?)manifest.Attribute(Android + "versionCode") ?? 0
+            };
+        }
+
+        /// <summary>The application's label, with @string/ names looked up.</summary>
+        public string ApplicationLabel
+        {
+            get
+            {
+                var application = Manifest.Element("application");
+                return Res.Resources.System.ResolveString(application == null ? null : (string)application.Attribute(Android + "label"));
+            }
+        }
+    }
 }
 
 namespace Android.Content.Res
@@ -157,6 +272,21 @@ namespace Android.Content.Res
     public class Resources : Java.Lang.Object
     {
         internal static readonly Resources System = new Resources();
+
+        /// <summary>A "@string/name" text from Resources/values/strings.xml; other text as it is.</summary>
+        public string ResolveString(string text)
+        {
+            if (text == null || !text.StartsWith("@string/")) return text;
+            var path = global::System.IO.Path.Combine(Application.ResourcesFolder, "values", "strings.xml");
+            var name = text.Substring(8);
+            var element = global::System.Xml.Linq.XDocument.Load(path).Root.Elements("string").FirstOrDefault(e => (string)e.Attribute("name") == name);
+            return element == null ? text : element.Value;
+        }
+
+        public string GetString(int id)
+        {
+            return ResolveString("@string/" + Android.Views.LayoutInflater.ResourceName("String", id));
+        }
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id)
         {

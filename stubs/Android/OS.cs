@@ -39,6 +39,13 @@ namespace Android.OS
     public static class Build
     {
         public static readonly string Model = "FenmeVia device stand-in";
+        public static readonly string Manufacturer = "FenmeVia";
+
+        public static class VERSION
+        {
+            public static readonly string Release = "4.4";
+            public static readonly int SdkInt = 19;
+        }
     }
 }
 

@@ -219,9 +219,12 @@ namespace Cirrious.MvvmCross.Binding.Droid
         {
             var target = clause[0];
             var path = clause.Length > 1 ? clause[1] : "";
-            string converter = null;
+            string converter = null, parameter = null;
             foreach (var part in clause.Skip(2))
+            {
                 if (part.StartsWith("Converter=")) converter = part.Substring(10);
+                if (part.StartsWith("ConverterParameter=")) parameter = part.Substring(19).Trim('\'');
+            }
 
             var custom = Mvx.CanResolve<IMvxTargetBindingFactoryRegistry>() ? Mvx.Resolve<IMvxTargetBindingFactoryRegistry>().TryCreate(view, target) : null;
             var updating = false;
@@ -230,7 +233,7 @@ namespace Cirrious.MvvmCross.Binding.Droid
                 updating = true;
                 try
                 {
-                    var value = Convert(ReadPath(dataContext, path), converter);
+                    var value = Convert(ReadPath(dataContext, path), converter, parameter);
                     if (custom != null) custom.SetValue(value);
                     else SetTarget(view, target, value);
                 }
@@ -273,10 +276,11 @@ namespace Cirrious.MvvmCross.Binding.Droid
             if (c != null && c.CanExecute(parameter)) c.Execute(parameter);
         }
 
-        private static object Convert(object value, string converter)
+        private static object Convert(object value, string converter, string parameter)
         {
             switch (converter)
             {
+                case "Language": return value == null ? null : ((IMvxLanguageBinder)value).GetText(parameter);
                 case "Visibility": return IsTrue(value) ? ViewStates.Visible : ViewStates.Gone;
                 case "InvertedVisibility": return IsTrue(value) ? ViewStates.Gone : ViewStates.Visible;
                 default: return value;

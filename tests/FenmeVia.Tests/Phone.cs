@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Cirrious.CrossCore;
+using FenmeVia.Core;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -21,6 +22,16 @@ namespace FenmeVia.Tests
             }
             Mvx.ClearAllRegistrations();
             new Cirrious.MvvmCross.Plugins.File.PluginLoader().EnsureLoaded();
+        }
+
+        /// <summary>Starts the app as the device does, on an empty phone unless it keeps what the last start stored.</summary>
+        public static FenmeVia.Device.Phone Boot(bool keepData = false)
+        {
+            if (!keepData) Reset();
+            BackStackHelper.NavigatingToMainMenu = false;
+            var phone = new FenmeVia.Device.Phone();
+            phone.Start();
+            return phone;
         }
     }
 }

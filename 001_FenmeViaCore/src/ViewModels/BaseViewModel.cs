@@ -27,7 +27,7 @@ namespace FenmeVia.Core.ViewModels
 	
 		public void ShowGeneralHelp(string key)
 		{
-            ShowViewModel<GeneralHelpViewModel>(new { key = key });
+            ShowViewModel<GeneralHelpViewModel>(new { helpKey = key });
 		}
 		
         /// <summary>
