@@ -943,6 +943,72 @@ namespace FenmeVia.UI.Droid {
             public const int terms_button = 2131165331;
 
             public const int welcome_text = 2131165332;
+
+            public const int account_button = 2131165333;
+
+            public const int account_email = 2131165334;
+
+            public const int account_name = 2131165335;
+
+            public const int account_phone = 2131165336;
+
+            public const int auth_code = 2131165337;
+
+            public const int call_police_button = 2131165338;
+
+            public const int capture_audio_button = 2131165339;
+
+            public const int capture_photo_button = 2131165340;
+
+            public const int confirm_button = 2131165341;
+
+            public const int country_code = 2131165342;
+
+            public const int country_spinner = 2131165343;
+
+            public const int evidence_list_button = 2131165344;
+
+            public const int forgotten_email = 2131165345;
+
+            public const int forgotten_password_button = 2131165346;
+
+            public const int help_capture_button = 2131165347;
+
+            public const int help_describe_button = 2131165348;
+
+            public const int help_report_button = 2131165349;
+
+            public const int import_media_button = 2131165350;
+
+            public const int login_email = 2131165351;
+
+            public const int login_phone = 2131165352;
+
+            public const int name_edit = 2131165353;
+
+            public const int password_confirm_edit = 2131165354;
+
+            public const int password_edit = 2131165355;
+
+            public const int phone_edit = 2131165356;
+
+            public const int report_email = 2131165357;
+
+            public const int report_file_button = 2131165358;
+
+            public const int report_hate_button = 2131165359;
+
+            public const int report_name = 2131165360;
+
+            public const int report_options_button = 2131165361;
+
+            public const int report_police_button = 2131165362;
+
+            public const int request_button = 2131165363;
+
+            public const int save_button = 2131165364;
+
+            public const int statement_button = 2131165365;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

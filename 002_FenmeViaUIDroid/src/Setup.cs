@@ -48,6 +48,7 @@ namespace FenmeVia.UI.Droid
             Mvx.RegisterSingleton<ILocationService>(new LocationService(Constants.LastRecentPositionTimeSpan));
             Mvx.RegisterSingleton<IExifExtractor>(new ExifExtractorService());
             Mvx.RegisterSingleton<IMetadataExtractorService>(new MetadataExtractorService());
+            NetworkService.ConnectivityManager = (Android.Net.ConnectivityManager)ApplicationContext.GetSystemService(Context.ConnectivityService);
             Mvx.RegisterSingleton<INetworkService>(new NetworkService());
             Mvx.RegisterSingleton<IAppInfoService>(new AppInfoService());
             Mvx.RegisterSingleton<IPhoneSettingsService>(new PhoneSettingsService());

@@ -396,7 +396,7 @@ namespace FenmeVia.Device
                 }
                 return;
             }
-            var line = view.IdName != null || view is TextView ? Describe(view) : null;
+            var line = !(view is ViewGroup) && (view.IdName != null || view is TextView) ? Describe(view) : null;
             if (line != null) screen.AppendLine(indent + Name(view) + " " + view.GetType().Name + " " + line);
             var group = view as ViewGroup;
             if (group != null)

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Input;
 using Android.Content;
 using Android.Views;
@@ -147,10 +148,16 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
         public event EventHandler ItemSelected;
 
+        /// <summary>An item that is not in the list leaves the selection as it is.</summary>
         public object SelectedItem
         {
             get { return _selectedItem; }
-            set { _selectedItem = value; ShowSelected(); }
+            set
+            {
+                if (value != null && !Items.Contains(value)) return;
+                _selectedItem = value;
+                ShowSelected();
+            }
         }
 
         public int SelectedItemPosition { get { return Items.IndexOf(_selectedItem); } }
@@ -309,6 +316,8 @@ namespace Cirrious.MvvmCross.Binding.Droid
             var names = path.Split('.');
             source = ReadPath(source, string.Join(".", names.Take(names.Length - 1)));
             var property = source == null ? null : source.GetType().GetProperty(names.Last());
+            // A setter is looked up where the property is declared: a private one is not seen from a subclass.
+            if (property != null) property = property.DeclaringType.GetProperty(property.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (property != null && property.CanWrite) property.SetValue(source, value);
         }
 

@@ -17,12 +17,6 @@ namespace Cirrious.CrossCore
     {
         private static readonly Dictionary<Type, Func<object>> Registrations = new Dictionary<Type, Func<object>>();
 
-        /// <summary>Forgets every registration; a setup starts from an empty container.</summary>
-        public static void ClearAllRegistrations()
-        {
-            lock (Registrations) Registrations.Clear();
-        }
-
         public static void RegisterSingleton<T>(T instance) where T : class
         {
             lock (Registrations) Registrations[typeof(T)] = () => instance;

@@ -167,7 +167,6 @@ namespace Cirrious.MvvmCross.Droid.Platform
 
         public void Initialize()
         {
-            Mvx.ClearAllRegistrations();
             Mvx.RegisterSingleton<IMvxMainThreadDispatcher>(new MvxAndroidMainThreadDispatcher());
             Mvx.RegisterSingleton<IMvxViewDispatcher>(new MvxAndroidViewPresenter(GetType().Assembly));
             var lifetime = Application.Host as IMvxAndroidActivityLifetime;

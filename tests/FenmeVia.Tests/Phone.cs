@@ -8,7 +8,8 @@ using FenmeVia.Core;
 namespace FenmeVia.Tests
 {
     /// <summary>One phone folder for the whole run (the app keeps its storage folder for the process);
-    /// each test starts with it empty and with an empty container.</summary>
+    /// each test starts with it empty. The container is not emptied: the services of an earlier start
+    /// still tick in this process, as they would not on a phone.</summary>
     public static class Phone
     {
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "fenmevia-tests-" + Environment.ProcessId);
@@ -20,13 +21,13 @@ namespace FenmeVia.Tests
             {
                 foreach (var file in Directory.GetFiles(Folder, "*", SearchOption.AllDirectories)) File.Delete(file);
             }
-            Mvx.ClearAllRegistrations();
             new Cirrious.MvvmCross.Plugins.File.PluginLoader().EnsureLoaded();
         }
 
         /// <summary>Starts the app as the device does, on an empty phone unless it keeps what the last start stored.</summary>
         public static FenmeVia.Device.Phone Boot(bool keepData = false)
         {
+            Server.WaitQuiet();
             if (!keepData) Reset();
             BackStackHelper.NavigatingToMainMenu = false;
             var phone = new FenmeVia.Device.Phone();

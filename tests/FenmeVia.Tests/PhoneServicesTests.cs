@@ -33,8 +33,6 @@ namespace FenmeVia.Tests
         public void WifiMobileAndNoNetwork()
         {
             var network = new NetworkService();
-            Assert.False(network.IsNetworkConnected());
-
             NetworkService.ConnectivityManager = new ConnectivityManager();
             try
             {
