@@ -17,8 +17,14 @@ namespace FenmeVia.ReportingServer
             var url = urlsAt >= 0 && urlsAt + 1 < args.Length ? args[urlsAt + 1] : "http://127.0.0.1:5080";
             var server = new ReportingServer(Environment.GetEnvironmentVariable("FENMEVIA_SERVER_DIR") ?? "server-data");
             await server.StartAsync(url);
+            _ = Task.Run(() => Commands(server));
+            await server.App.WaitForShutdownAsync();
+        }
+
+        private static void Commands(ReportingServer server)
+        {
             string line;
-            while ((line = await Task.Run(Console.ReadLine)) != null)
+            while ((line = Console.ReadLine()) != null)
             {
                 var parts = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
                 if (parts.Length == 4 && parts[0] == "set")
@@ -36,7 +42,6 @@ namespace FenmeVia.ReportingServer
                     server.Print("Commands: set EMAIL FIELD VALUE (name, email, phone, report_name, report_email)");
                 }
             }
-            await server.App.WaitForShutdownAsync();
         }
     }
 }
