@@ -1009,6 +1009,16 @@ namespace FenmeVia.UI.Droid {
             public const int save_button = 2131165364;
 
             public const int statement_button = 2131165365;
+
+            public const int button_record = 2131165366;
+
+            public const int button_start_stop = 2131165367;
+
+            public const int duration_text = 2131165368;
+
+            public const int photo_view = 2131165369;
+
+            public const int capture_video_button = 2131165370;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1279,6 +1289,12 @@ namespace FenmeVia.UI.Droid {
             public const int WelcomeView = 2130903134;
 
             public const int SplashScreen = 2130903135;
+
+            public const int CaptureAudio = 2130903136;
+
+            public const int CapturePhotoReview = 2130903137;
+
+            public const int CapturePhotoReviewHelp = 2130903138;
             
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -163,6 +163,8 @@ namespace Android.App
 
         public string Title { get; set; }
         public string Message { get; set; }
+        /// <summary>The activity the dialog belongs to: it closes with it.</summary>
+        public Context Owner { get; set; }
         public bool Cancelable { get; set; } = true;
         public event EventHandler CancelEvent;
 
@@ -199,7 +201,7 @@ namespace Android.App
         {
             private readonly AlertDialog _dialog = new AlertDialog();
 
-            public Builder(Context context) { }
+            public Builder(Context context) { _dialog.Owner = context; }
 
             public Builder SetTitle(string title) { _dialog.Title = title; return this; }
             public Builder SetMessage(string message) { _dialog.Message = message; return this; }
@@ -286,7 +288,11 @@ namespace Android.App
         public void PerformResume() { OnResume(); }
         public void PerformPause() { OnPause(); }
         public void PerformStop() { OnStop(); }
-        public void PerformDestroy() { OnDestroy(); }
+        public void PerformDestroy()
+        {
+            OnDestroy();
+            lock (Dialog.Open) Dialog.Open.RemoveAll(d => d.Owner == this);
+        }
         public void PerformActivityResult(int requestCode, Result resultCode, Intent data) { OnActivityResult(requestCode, resultCode, data); }
 
         /// <summary>Shows the dialog of this id, created once by OnCreateDialog.</summary>
@@ -372,6 +378,7 @@ namespace Android.App
 
         public DatePickerDialog(Context context, EventHandler<DateSetEventArgs> callBack, int year, int monthOfYear, int dayOfMonth)
         {
+            Owner = context;
             Title = "Set date";
             Date = new DateTime(year, monthOfYear + 1, dayOfMonth);
             Buttons.Add(new KeyValuePair<string, Action>("Set", () => callBack(this, new DateSetEventArgs(Date))));
@@ -394,6 +401,7 @@ namespace Android.App
 
         public TimePickerDialog(Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView)
         {
+            Owner = context;
             Title = "Set time";
             Time = new TimeSpan(hourOfDay, minute, 0);
             Buttons.Add(new KeyValuePair<string, Action>("Set", () => callBack(this, new TimeSetEventArgs(Time.Hours, Time.Minutes))));

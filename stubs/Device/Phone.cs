@@ -350,7 +350,9 @@ namespace FenmeVia.Device
                 if (top.ContentView != null) Render(top.ContentView, screen, "  ");
             }
             if (_pending != null) screen.AppendLine("[another app is waiting] " + _pending.Intent + " (answer with pick PATH or record SECONDS, or back)");
-            foreach (var dialog in Dialog.Open.ToList())
+            var player = top as MediaController.IMediaPlayerControl;
+            if (player != null && !_inBackground) screen.AppendLine("[player] " + Playing(player));
+            foreach (var dialog in Dialog.Open.ToList().Where(d => d.Owner == null || d.Owner == top || !(d.Owner is Activity)))
             {
                 screen.Append("[dialog] ");
                 if (!string.IsNullOrEmpty(dialog.Title)) screen.Append(dialog.Title + ": ");
@@ -403,6 +405,11 @@ namespace FenmeVia.Device
                 foreach (var child in group.Children) Render(child, screen, indent);
         }
 
+        private static string Playing(MediaController.IMediaPlayerControl player)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0} {1:0.0}/{2:0.0} s", player.IsPlaying ? "playing" : "stopped", player.CurrentPosition / 1000.0, player.Duration / 1000.0);
+        }
+
         private static string Name(View view) { return view.IdName ?? "-"; }
 
         private static string Describe(View view)
@@ -415,7 +422,9 @@ namespace FenmeVia.Device
             if (compound != null) parts.Add(compound.Checked ? "[x]" : "[ ]");
             if (!view.Enabled) parts.Add("(disabled)");
             var player = view as MediaController.IMediaPlayerControl;
-            if (player != null) parts.Add(string.Format("{0} {1:0.0}/{2:0.0}s", player.IsPlaying ? "playing" : "stopped", player.CurrentPosition / 1000.0, player.Duration / 1000.0));
+            if (player != null) parts.Add(Playing(player));
+            var image = view as ImageView;
+            if (image != null && image.ImageBitmap != null) parts.Add(string.Format("image {0}x{1}", image.ImageBitmap.Width, image.ImageBitmap.Height));
             return parts.Count == 0 && view.IdName == null ? null : string.Join(" ", parts);
         }
     }

@@ -56,6 +56,30 @@ namespace FenmeVia.Tests
             return account;
         }
 
+        /// <summary>Starts the app on a phone that registered this account earlier.</summary>
+        public FenmeVia.Device.Phone BootRegistered(Account account)
+        {
+            WaitQuiet();
+            Phone.Reset();
+            var preferences = Android.App.Application.Context.GetSharedPreferences("FenmeVia", Android.Content.FileCreationMode.Private).Edit();
+            preferences.PutString("UserId", account.UserId).PutString("UniqueId", account.UniqueId).PutString("UserEmail", account.Email)
+                .PutString("PhoneNumber", account.Phone).PutString("Name", account.Name).Commit();
+            return Phone.Boot(keepData: true);
+        }
+
+        /// <summary>Waits until the server holds this many files of this account, and returns its uploads.</summary>
+        public System.Collections.Generic.List<Upload> FilesOf(Account account, int count)
+        {
+            System.Func<System.Collections.Generic.List<Upload>> uploads = () =>
+            {
+                lock (Reporting.Uploads) return Reporting.Uploads.Where(u => u.UserId == account.UserId && u.FilePath != null).ToList();
+            };
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (uploads().Count < count && clock.Elapsed < System.TimeSpan.FromSeconds(15)) System.Threading.Thread.Sleep(50);
+            Assert.Equal(count, uploads().Count);
+            return uploads();
+        }
+
         public void Dispose()
         {
             _running = null;

@@ -55,6 +55,8 @@ namespace FenmeVia.Core.UploadManager
             if (_processing)
                 return;
             _processing = true;
+            if (UploadManagerService.SizeOfJobQueue > 0)
+                CreateNotification("Uploading your evidence", "Uploading evidence");
             UploadManagerService.StartQueue();
             _processing = false;
         }

@@ -90,27 +90,29 @@ namespace FenmeVia.Core.UploadManager.Services
 				_currentUploadHandle = ServerHttpApiService.MediaMetaInformationUpload(request, responseResult =>
 				{
 					_currentUploadHandle = null;
-					// On failure the job keeps its state, with no status change and no retry in
-					// this pass.
-					if (!responseResult.Success) return;
+					// When the server cannot be reached the job goes back to the queue for the next
+					// pass; an answer without an upload id is the server refusing it.
+					if (!responseResult.Success) { UploadJobRepository.UpdateJobStatus(mediaUploadJob.MediaItem.Path, UploadJobStatusType.Queued); return; }
 					responseResult.Data = XmlDeserialiserHelper.MediaInformationUploadResponseDeserialise(responseResult.Content);
 			        Trace.Info("ProcessFullUploadJob (Upload Media Meta Information - Response Received) Path: {0}   Server upload_id: {1}", mediaUploadJob.MediaItem.Path, responseResult.Data.Upload_Id);
+					if (string.IsNullOrEmpty(responseResult.Data.Upload_Id)) { UploadJobRepository.UpdateJobStatus(mediaUploadJob.MediaItem.Path, UploadJobStatusType.MetaInformationUploadedError); return; }
 					// Both repositories are keyed by request.Filename, which must match the media
 					// item path for the job to be found.
 					MediaItemRepository.UpdateWithServerUploadId(request.Filename, responseResult.Data.Upload_Id);
 					UploadJobRepository.UpdateWithServerUploadId(request.Filename, responseResult.Data.Upload_Id);
+					// The job now stands at MetaInformationUploaded: its data goes next.
+					ProcessFullUploadJob(mediaUploadJob);
 				});
 				return;
 			}
-			//If the meta information has been uploaded, do the data
-			if (mediaUploadJob.UploadJobStatus == UploadJobStatusType.MetaInformationUploaded)
+			//The meta information has been uploaded (the job has its upload id): do the data
 			{
 				Trace.Info("ProcessFullUploadJob (Upload Media Data - Make Request) - Path: {0}", mediaUploadJob.MediaItem.Path);
 				var request = CreateMediaDataUploadRequest(mediaUploadJob);
 				_currentUploadHandle = ServerHttpApiService.MediaDataUpload(request, responseResult =>
 				{
 					_currentUploadHandle = null;
-					if (!responseResult.Success) return;
+					if (!responseResult.Success) { UploadJobRepository.UpdateJobStatus(mediaUploadJob.MediaItem.Path, UploadJobStatusType.Queued); return; }
 					responseResult.Data = XmlDeserialiserHelper.MediaDataUploadResponseDeserialise(responseResult.Content);
 			        Trace.Info("ProcessFullUploadJob (Upload Media Data - Response Received) - Path: {0}   Result Success: {1}", mediaUploadJob.MediaItem.Path, responseResult.Data.Success);
 					// The server reports success as the text "YES", compared ignoring case; any

@@ -105,8 +105,9 @@ namespace FenmeVia.Core.ViewModels.Capture
                 case MediaItemType.AudioReport:
                     ShowViewModel<CaptureAudioViewModel>();
                     break;
-                // Video reports go back to the photo capture screen.
                 case MediaItemType.VideoReport:
+                    ShowViewModel<CaptureVideoViewModel>();
+                    break;
                 case MediaItemType.PhotoReport:
                     ShowViewModel<CapturePhotoViewModel>();
                     break;

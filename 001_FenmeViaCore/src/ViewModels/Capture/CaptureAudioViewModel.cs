@@ -23,7 +23,7 @@ namespace FenmeVia.Core.ViewModels.Capture
 		}
 
         /// <summary>
-        /// Opens the audio review screen for the current file, passing fromPolifePicker as the
+        /// Opens the audio review screen for the current file, passing isReview as the
         /// string "false".
         /// </summary>
         public IMvxCommand ReviewCommand
@@ -38,7 +38,7 @@ namespace FenmeVia.Core.ViewModels.Capture
 
         private void DoReviewCommand()
         {
-             ShowViewModel<CaptureAudioReviewViewModel>(new {mediaFileName = this.MediaFileName, fromPolifePicker = "false"});
+             ShowViewModel<CaptureAudioReviewViewModel>(new {fileName = this.MediaFileName, isReview = "false"});
              return;
         }
 

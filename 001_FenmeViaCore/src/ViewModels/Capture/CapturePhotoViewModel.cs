@@ -23,7 +23,7 @@ namespace FenmeVia.Core.ViewModels.Capture
 		}
 
         /// <summary>
-        /// Opens the photo review screen for the current file, passing fromPolifePicker as the
+        /// Opens the photo review screen for the current file, passing isReview as the
         /// string "false".
         /// </summary>
         public IMvxCommand ReviewCommand
@@ -39,7 +39,7 @@ namespace FenmeVia.Core.ViewModels.Capture
 
         private void DoReviewCommand()
         {
-             ShowViewModel<CapturePhotoReviewViewModel>(new {mediaFileName = MediaFileName, fromPolifePicker = "false"}); 
+             ShowViewModel<CapturePhotoReviewViewModel>(new {fileName = MediaFileName, isReview = "false"}); 
              return;
         }
 

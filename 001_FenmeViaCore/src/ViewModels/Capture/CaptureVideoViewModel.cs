@@ -40,12 +40,11 @@ namespace FenmeVia.Core.ViewModels.Capture
 	    }
 
         /// <summary>
-        /// Unlike the photo and audio screens, passes only mediaFileName and no fromPolifePicker
-        /// value.
+        /// Opens the video review screen for the current file, like the photo and audio screens.
         /// </summary>
         private void DoReviewCommand()
         {
-            ShowViewModel<CaptureVideoReviewViewModel>(new { mediaFileName = this.MediaFileName });
+            ShowViewModel<CaptureVideoReviewViewModel>(new { fileName = this.MediaFileName, isReview = "false" });
             return;
         }
 

@@ -29,6 +29,14 @@ namespace FenmeVia.Core.ViewModels.MainMenu
             }
         }
 
+        public IMvxCommand CaptureVideoCommand
+        {
+            get
+            {
+                return new MvxCommand(() => ShowViewModel<CaptureVideoViewModel>());
+            }
+        }
+
         public IMvxCommand DescribeAudioStatementCommand
         {
             get { return new MvxCommand(DoDescribeAudioStatement); }

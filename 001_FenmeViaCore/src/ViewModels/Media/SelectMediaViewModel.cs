@@ -268,13 +268,13 @@ namespace FenmeVia.Core.ViewModels.Media
             switch (item.MediaType)
             {
                 case MediaType.eVideo:
-                    ShowViewModel<CaptureVideoReviewViewModel>(new { whereFrom = item.Path, isReady = "true" });
+                    ShowViewModel<CaptureVideoReviewViewModel>(new { fileName = item.Path, isReview = "true" });
                     break;
                 case MediaType.eAudio:
-                    ShowViewModel<CaptureAudioReviewViewModel>(new { whereFrom = item.Path, isReady = "true" });
+                    ShowViewModel<CaptureAudioReviewViewModel>(new { fileName = item.Path, isReview = "true" });
                     break;
                 case MediaType.ePhoto:
-                    ShowViewModel<CapturePhotoReviewViewModel>(new { whereFrom = item.Path, isReady = "true" });
+                    ShowViewModel<CapturePhotoReviewViewModel>(new { fileName = item.Path, isReview = "true" });
                     break;
             }
         }

@@ -44,6 +44,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
         {
             SetContentView(Resource.Layout.CaptureVideo);
             mediaMode = MediaMode.ReviewAndUse;
+            _startStopButton = FindViewById<ImageButton>(Resource.Id.button_start_stop);
+            _startStopButton.Click += StartStopButtonOnClick;
         }
 
         private void StartStopButtonOnClick(object sender, EventArgs eventArgs)

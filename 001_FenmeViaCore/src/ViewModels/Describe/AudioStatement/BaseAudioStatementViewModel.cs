@@ -117,11 +117,11 @@ namespace FenmeVia.Core.ViewModels.Describe.AudioStatement
 		}
 
         /// <summary>
-        /// Passes fromPolifePicker as the string "false", like the audio capture review.
+        /// Passes isReview as the string "false", like the audio capture review.
         /// </summary>
         public void DoReport()
 		{
-            ShowViewModel<CaptureAudioReviewViewModel>(new { mediaFileName = this.MediaFileName, fromPolifePicker="false" });
+            ShowViewModel<CaptureAudioReviewViewModel>(new { fileName = this.MediaFileName, isReview="false" });
 		}
 
 		public void SetHelpText()
