@@ -1019,6 +1019,58 @@ namespace FenmeVia.UI.Droid {
             public const int photo_view = 2131165369;
 
             public const int capture_video_button = 2131165370;
+
+            public const int crime_statement_button = 2131165371;
+
+            public const int done_button = 2131165372;
+
+            public const int emergency_button = 2131165373;
+
+            public const int evidence_list = 2131165374;
+
+            public const int file_button = 2131165375;
+
+            public const int hate_crime_button = 2131165376;
+
+            public const int item_date = 2131165377;
+
+            public const int item_duration = 2131165378;
+
+            public const int item_selected = 2131165379;
+
+            public const int item_type = 2131165380;
+
+            public const int police_button = 2131165381;
+
+            public const int statement_text = 2131165382;
+
+            public const int thumbnail = 2131165383;
+
+            public const int witness_statement_button = 2131165384;
+
+            public const int area_spinner = 2131165385;
+
+            public const int continue_button = 2131165386;
+
+            public const int crime_type_spinner = 2131165387;
+
+            public const int email_edit = 2131165388;
+
+            public const int hate_heading = 2131165389;
+
+            public const int hate_type_spinner = 2131165390;
+
+            public const int location_button = 2131165391;
+
+            public const int send_to_email = 2131165392;
+
+            public const int send_to_org = 2131165393;
+
+            public const int subject_edit = 2131165394;
+
+            public const int victim_radio = 2131165395;
+
+            public const int witness_radio = 2131165396;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -283,6 +283,7 @@ namespace FenmeVia.Device
         private string Find(string[] args, Action<View> act)
         {
             if (args.Length == 0) return "which view?";
+            if (_inBackground) return "the app is in the background";
             var top = Top;
             var view = top == null || top.ContentView == null ? null
                 : top.ContentView.Descendants().FirstOrDefault(v => v.IdName == args[0] && v.IsShown);
@@ -352,7 +353,7 @@ namespace FenmeVia.Device
             if (_pending != null) screen.AppendLine("[another app is waiting] " + _pending.Intent + " (answer with pick PATH or record SECONDS, or back)");
             var player = top as MediaController.IMediaPlayerControl;
             if (player != null && !_inBackground) screen.AppendLine("[player] " + Playing(player));
-            foreach (var dialog in Dialog.Open.ToList().Where(d => d.Owner == null || d.Owner == top || !(d.Owner is Activity)))
+            foreach (var dialog in Dialog.Open.ToList().Where(d => !_inBackground && (d.Owner == null || d.Owner == top || !(d.Owner is Activity))))
             {
                 screen.Append("[dialog] ");
                 if (!string.IsNullOrEmpty(dialog.Title)) screen.Append(dialog.Title + ": ");

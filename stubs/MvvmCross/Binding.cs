@@ -12,6 +12,7 @@ using Android.Content;
 using Android.Views;
 using Android.Widget;
 using Cirrious.CrossCore;
+using Cirrious.CrossCore.Converters;
 using Cirrious.MvvmCross.Binding.Bindings.Target;
 using Cirrious.MvvmCross.Binding.Bindings.Target.Construction;
 using Cirrious.MvvmCross.Binding.Droid.Views;
@@ -125,6 +126,24 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
         }
     }
 
+    /// <summary>Shows the image file at ImageUrl.</summary>
+    public class MvxImageView : ImageView
+    {
+        private string _imageUrl;
+
+        public MvxImageView(Context context) : base(context) { }
+
+        public string ImageUrl
+        {
+            get { return _imageUrl; }
+            set
+            {
+                _imageUrl = value;
+                SetImageBitmap(value != null && System.IO.File.Exists(value) ? Android.Graphics.BitmapFactory.DecodeFile(value) : null);
+            }
+        }
+    }
+
     public class MvxListView : MvxItemsView
     {
         public MvxListView(Context context) : base(context) { }
@@ -148,13 +167,13 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
         public event EventHandler ItemSelected;
 
-        /// <summary>An item that is not in the list leaves the selection as it is.</summary>
+        /// <summary>An item that is not in the list (or none) leaves the selection as it is.</summary>
         public object SelectedItem
         {
             get { return _selectedItem; }
             set
             {
-                if (value != null && !Items.Contains(value)) return;
+                if (!Items.Contains(value)) return;
                 _selectedItem = value;
                 ShowSelected();
             }
@@ -274,7 +293,12 @@ namespace Cirrious.MvvmCross.Binding.Droid
             else if (target == "Checked" && view is CompoundButton)
                 ((CompoundButton)view).CheckedChange += (s, e) => { if (!updating) WritePath(dataContext, path, e.IsChecked); };
             else if (target == "SelectedItem" && view is MvxSpinner)
-                ((MvxSpinner)view).ItemSelected += (s, e) => { if (!updating) WritePath(dataContext, path, ((MvxSpinner)view).SelectedItem); };
+            {
+                var spinner = (MvxSpinner)view;
+                spinner.ItemSelected += (s, e) => { if (!updating) WritePath(dataContext, path, spinner.SelectedItem); };
+                // As a spinner reports its first selection once it is laid out.
+                if (ReadPath(dataContext, path) == null && spinner.SelectedItem != null) WritePath(dataContext, path, spinner.SelectedItem);
+            }
         }
 
         private static void Execute(object command, object parameter)
@@ -290,8 +314,18 @@ namespace Cirrious.MvvmCross.Binding.Droid
                 case "Language": return value == null ? null : ((IMvxLanguageBinder)value).GetText(parameter);
                 case "Visibility": return IsTrue(value) ? ViewStates.Visible : ViewStates.Gone;
                 case "InvertedVisibility": return IsTrue(value) ? ViewStates.Gone : ViewStates.Visible;
-                default: return value;
+                case null: return value;
+                default: return AppConverter(converter).Convert(value, typeof(object), parameter, System.Globalization.CultureInfo.CurrentUICulture);
             }
+        }
+
+        /// <summary>The app's value converter of this name: the class {name}ValueConverter.</summary>
+        private static IMvxValueConverter AppConverter(string name)
+        {
+            var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
+                .FirstOrDefault(t => t.Name == name + "ValueConverter" && typeof(IMvxValueConverter).IsAssignableFrom(t));
+            if (type == null) throw new MvxException("No value converter {0}", name);
+            return (IMvxValueConverter)Activator.CreateInstance(type);
         }
 
         private static bool IsTrue(object value)

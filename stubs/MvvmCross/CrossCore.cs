@@ -156,3 +156,23 @@ namespace Cirrious.CrossCore.Plugins
         }
     }
 }
+
+namespace Cirrious.CrossCore.Converters
+{
+    using System.Globalization;
+
+    public interface IMvxValueConverter
+    {
+        object Convert(object value, Type targetType, object parameter, CultureInfo culture);
+    }
+
+    public abstract class MvxValueConverter<TFrom, TTo> : IMvxValueConverter
+    {
+        protected abstract TTo Convert(TFrom value, Type targetType, object parameter, CultureInfo culture);
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return Convert((TFrom)value, targetType, parameter, culture);
+        }
+    }
+}

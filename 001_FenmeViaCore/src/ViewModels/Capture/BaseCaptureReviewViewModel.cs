@@ -77,7 +77,7 @@ namespace FenmeVia.Core.ViewModels.Capture
 
         public void DoReport()
         {
-            ShowViewModel<MediaReportViewModel>(new { path = MediaItem.Path });
+            ShowViewModel<MediaReportViewModel>(new { fileName = MediaItem.Path });
         }
 
         public IMvxCommand DescribeCommand

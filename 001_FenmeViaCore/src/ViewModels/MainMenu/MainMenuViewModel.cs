@@ -65,7 +65,7 @@ namespace FenmeVia.Core.ViewModels.MainMenu
             // SelectMediaViewModel.Init, which parses it by name, ignoring case.
             ShowViewModel<Media.SelectMediaViewModel>(new
             {
-                WhatToDo = Enums.WhatToDo.DescribeReview
+                whatToDo = Enums.WhatToDo.DescribeReview
             });
         }
 
