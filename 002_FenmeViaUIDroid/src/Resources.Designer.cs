@@ -1071,6 +1071,64 @@ namespace FenmeVia.UI.Droid {
             public const int victim_radio = 2131165395;
 
             public const int witness_radio = 2131165396;
+
+            public const int cancel_button = 2131165397;
+
+            public const int crime_text = 2131165398;
+
+            public const int date_time_text = 2131165399;
+
+            public const int disability_check = 2131165400;
+
+            public const int disability_text = 2131165401;
+
+            public const int email_text = 2131165402;
+
+            public const int evidence_text = 2131165403;
+
+            public const int hate_text = 2131165404;
+
+            public const int latitude_text = 2131165405;
+
+            public const int longitude_text = 2131165406;
+
+            public const int outline_edit = 2131165407;
+
+            public const int personal_report_button = 2131165408;
+
+            public const int phone_text = 2131165409;
+
+            public const int police_report_button = 2131165410;
+
+            public const int preview_button = 2131165411;
+
+            public const int public_report_button = 2131165412;
+
+            public const int repeat_victim_check = 2131165413;
+
+            public const int repeat_victim_text = 2131165414;
+
+            public const int report_to_police_button = 2131165415;
+
+            public const int send_button = 2131165416;
+
+            public const int send_to_text = 2131165417;
+
+            public const int sender_text = 2131165418;
+
+            public const int splash_image = 2131165419;
+
+            public const int splash_text = 2131165420;
+
+            public const int subject_text = 2131165421;
+
+            public const int summary_text = 2131165422;
+
+            public const int under18_check = 2131165423;
+
+            public const int under18_text = 2131165424;
+
+            public const int victim_text = 2131165425;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();

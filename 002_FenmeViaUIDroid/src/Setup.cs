@@ -54,6 +54,7 @@ namespace FenmeVia.UI.Droid
             Mvx.RegisterSingleton<IPhoneSettingsService>(new PhoneSettingsService());
             Mvx.RegisterSingleton<ISecureStorageService>(new SecureStorageService());
             Mvx.RegisterSingleton<IMessageDisplay>(new MessageDisplay());
+            Mvx.RegisterSingleton<IMapCoordinatorService>(new MapCoordinatorService());
 
             Mvx.Resolve<IErrorSource>().ErrorReported += (sender, e) =>
             {

@@ -270,13 +270,20 @@ namespace FenmeVia.Device
                     return Answer(Intent.ActionPick, line.Substring(5).Trim());
                 case "record":
                     return Answer(Android.Provider.MediaStore.ActionVideoCapture, args[0]);
+                case "map":
+                    var map = Android.Gms.Maps.GoogleMap.Shown;
+                    if (map == null) return "no map on the screen";
+                    map.Tap(double.Parse(args[0], CultureInfo.InvariantCulture), double.Parse(args[1], CultureInfo.InvariantCulture));
+                    return null;
+                case "set":
+                    return SetPicker(line.Substring(4).Trim());
                 case "wait":
                     Wait(TimeSpan.FromSeconds(double.Parse(args[0], CultureInfo.InvariantCulture)));
                     return null;
                 case "screen":
                     return null;
                 default:
-                    return "unknown command " + name + " (tap, type, check, select, back, dialog, gps, net, pick, record, wait, screen, quit)";
+                    return "unknown command " + name + " (tap, type, check, select, back, dialog, set, gps, net, map, pick, record, wait, screen, quit)";
             }
         }
 
@@ -290,6 +297,18 @@ namespace FenmeVia.Device
             if (view == null) return "no view " + args[0] + " on the screen";
             if (!view.Enabled) return args[0] + " is not enabled";
             act(view);
+            return null;
+        }
+
+        /// <summary>Sets the open date picker to a date (yyyy-MM-dd) or the time picker to a time (HH:mm).</summary>
+        private static string SetPicker(string value)
+        {
+            var dialog = Dialog.Open.LastOrDefault();
+            var datePicker = dialog as DatePickerDialog;
+            var timePicker = dialog as TimePickerDialog;
+            if (datePicker != null) datePicker.Date = DateTime.ParseExact(value, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+            else if (timePicker != null) timePicker.Time = TimeSpan.ParseExact(value, @"hh\:mm", CultureInfo.InvariantCulture);
+            else return "no date or time picker is open";
             return null;
         }
 
@@ -399,7 +418,7 @@ namespace FenmeVia.Device
                 }
                 return;
             }
-            var line = !(view is ViewGroup) && (view.IdName != null || view is TextView) ? Describe(view) : null;
+            var line = (!(view is ViewGroup) || view is FragmentView) && (view.IdName != null || view is TextView) ? Describe(view) : null;
             if (line != null) screen.AppendLine(indent + Name(view) + " " + view.GetType().Name + " " + line);
             var group = view as ViewGroup;
             if (group != null)
@@ -426,6 +445,14 @@ namespace FenmeVia.Device
             if (player != null) parts.Add(Playing(player));
             var image = view as ImageView;
             if (image != null && image.ImageBitmap != null) parts.Add(string.Format("image {0}x{1}", image.ImageBitmap.Width, image.ImageBitmap.Height));
+            if (image != null && image.ImageResource != 0) parts.Add("image " + LayoutInflater.ResourceName("Drawable", image.ImageResource));
+            var fragment = view as FragmentView;
+            var map = Android.Gms.Maps.GoogleMap.Shown;
+            if (fragment != null && fragment.Fragment is Android.Gms.Maps.MapFragment && map != null)
+            {
+                parts.Add("map at " + map.CameraTarget);
+                parts.AddRange(map.MarkersShown.Select(m => "marker at " + m.Position));
+            }
             return parts.Count == 0 && view.IdName == null ? null : string.Join(" ", parts);
         }
     }

@@ -67,6 +67,9 @@ namespace FenmeVia.ReportingServer
             var builder = WebApplication.CreateBuilder();
             builder.Logging.ClearProviders();
             builder.WebHost.UseUrls(url);
+            // The app sends media of up to 200 MB.
+            builder.WebHost.ConfigureKestrel(options => options.Limits.MaxRequestBodySize = null);
+            builder.Services.Configure<Microsoft.AspNetCore.Http.Features.FormOptions>(options => options.MultipartBodyLengthLimit = long.MaxValue);
             App = builder.Build();
             App.MapPost("/v2/user_id.php", context => Handle(context, UserId));
             App.MapPost("/v2/user_info.php", context => Handle(context, UserInfo));

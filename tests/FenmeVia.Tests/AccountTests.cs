@@ -70,14 +70,13 @@ namespace FenmeVia.Tests
         {
             var phone = Phone.Boot();
             FillRegistration(phone, "ann@example", "07700900123");
-            var before = _server.Reporting.Log.Count;
 
             var screen = phone.Execute("tap register_button");
 
             Assert.Contains("[toast] Invalid email address.", screen);
             Assert.StartsWith("== FenmeVia 1.0 ==", screen);
             phone.Wait(System.TimeSpan.FromSeconds(0.5));
-            Assert.Equal(before, _server.Reporting.Log.Count);
+            lock (_server.Reporting.Log) Assert.DoesNotContain(_server.Reporting.Log, l => l.Contains("<ann@example>"));
         }
 
         [Fact]

@@ -16,26 +16,16 @@ namespace FenmeVia.Tests
             return _server.BootRegistered(_server.Account(Guid.NewGuid().ToString("N") + "@example.org"));
         }
 
-        private static void RecordStatement(FenmeVia.Device.Phone phone, string kind, double seconds)
-        {
-            phone.Execute("tap tab_describe");
-            phone.Execute("tap statement_button");
-            phone.Execute("tap " + kind);
-            phone.Execute("tap startButton");
-            phone.Wait(TimeSpan.FromSeconds(seconds));
-            phone.Execute("tap saveButton");
-        }
-
         [Fact]
         public void RecordAWitnessAndACrimeStatementAndReviewThem()
         {
             var phone = Registered();
-            RecordStatement(phone, "witness_statement_button", 1.1);
+            phone.RecordStatement("witness_statement_button", 1.1);
             Assert.Contains("[dialog] Options  buttons: Review & Use | Close", phone.Screen());
             Assert.Matches("\\[player\\] playing 0.0/1.[0-9] s", phone.Execute("dialog Review & Use"));
             phone.Execute("tap button_done");
 
-            RecordStatement(phone, "crime_statement_button", 2.1);
+            phone.RecordStatement("crime_statement_button", 2.1);
             var closed = phone.Execute("dialog Close");
             Assert.Contains("tab_capture", closed);
 
@@ -59,7 +49,7 @@ namespace FenmeVia.Tests
             phone.Execute("pick " + imported);
             phone.Execute("back");
             phone.Wait(TimeSpan.FromSeconds(1.1));
-            RecordStatement(phone, "witness_statement_button", 1.1);
+            phone.RecordStatement("witness_statement_button", 1.1);
             phone.Execute("dialog Close");
 
             // The phone makes thumbnails in the background; file names have whole seconds.
@@ -78,9 +68,9 @@ namespace FenmeVia.Tests
         public void ItemsSelectedForAReportAreKept()
         {
             var phone = Registered();
-            RecordStatement(phone, "witness_statement_button", 1.1);
+            phone.RecordStatement("witness_statement_button", 1.1);
             phone.Execute("dialog Close");
-            RecordStatement(phone, "crime_statement_button", 0.2);
+            phone.RecordStatement("crime_statement_button", 0.2);
             phone.Execute("dialog Close");
             phone.Execute("tap tab_report");
             phone.Execute("tap report_file_button");
@@ -101,7 +91,7 @@ namespace FenmeVia.Tests
         public void FromAReviewReportOffersEachWayToReport()
         {
             var phone = Registered();
-            RecordStatement(phone, "witness_statement_button", 0.2);
+            phone.RecordStatement("witness_statement_button", 0.2);
             phone.Execute("dialog Review & Use");
 
             Assert.Contains("emergency_button", phone.Execute("tap button_report"));

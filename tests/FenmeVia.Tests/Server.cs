@@ -90,6 +90,17 @@ namespace FenmeVia.Tests
 
     public static class PhoneExtensions
     {
+        /// <summary>Records a statement (kind: witness_statement_button or crime_statement_button) this long, and saves it.</summary>
+        public static void RecordStatement(this FenmeVia.Device.Phone phone, string kind, double seconds)
+        {
+            phone.Execute("tap tab_describe");
+            phone.Execute("tap statement_button");
+            phone.Execute("tap " + kind);
+            phone.Execute("tap startButton");
+            phone.Wait(TimeSpan.FromSeconds(seconds));
+            phone.Execute("tap saveButton");
+        }
+
         /// <summary>Lets the app run until the screen has this title, and returns the screen.</summary>
         public static string Until(this FenmeVia.Device.Phone phone, string title)
         {

@@ -1,7 +1,9 @@
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
+using FenmeVia.Core.Enums;
 using FenmeVia.Core.Interfaces;
 using FenmeVia.Core.Models;
+using FenmeVia.Core.Server.Enums;
 using FenmeVia.Core.ViewModels.Report.FileWorkFlow;
 using FenmeVia.Core.ViewModels.Report.PoliceWorkFlow;
 
@@ -69,7 +71,7 @@ namespace FenmeVia.Core.ViewModels.DescribeOrReport
 
         private void DoPolice()
         {
-            ShowViewModel<ReportPoliceViewModel>(new { mediaItemPath = MediaItemPathToPassToReport });
+            ShowViewModel<ReportPoliceViewModel>(new { policeReportType = PoliceReportType.Police, policeAreaEnum = PoliceAreaEnum.None });
         }
 
 		public IMvxCommand EmergencyCommand

@@ -1,4 +1,6 @@
 using Cirrious.MvvmCross.ViewModels;
+using FenmeVia.Core.Enums;
+using FenmeVia.Core.Server.Enums;
 using FenmeVia.Core.ViewModels.Report.PoliceWorkFlow;
 
 namespace FenmeVia.Core.ViewModels.Report
@@ -8,8 +10,7 @@ namespace FenmeVia.Core.ViewModels.Report
         private string _fileName;
 
         /// <summary>
-        /// The file name is kept so the police report can be opened with it as a navigation
-        /// parameter.
+        /// The file name is kept; the police report opens as a general police report.
         /// </summary>
         public void Init(string fileName)
         {
@@ -28,7 +29,7 @@ namespace FenmeVia.Core.ViewModels.Report
         /// <summary>
         /// Passes fileName, while ReportPoliceViewModel.Init takes report type and area instead.
         /// </summary>
-        public IMvxCommand PoliceReportCommand { get { return new MvxCommand(() => ShowViewModel<ReportPoliceViewModel>(new { fileName = _fileName })); } }
+        public IMvxCommand PoliceReportCommand { get { return new MvxCommand(() => ShowViewModel<ReportPoliceViewModel>(new { policeReportType = PoliceReportType.Police, policeAreaEnum = PoliceAreaEnum.None })); } }
         public IMvxCommand PublicReportCommand { get { return new MvxCommand(() => ReportError("TODO")); } }
     }
 }

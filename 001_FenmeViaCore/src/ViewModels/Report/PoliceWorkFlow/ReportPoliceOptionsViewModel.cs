@@ -19,7 +19,7 @@ namespace FenmeVia.Core.ViewModels.Report.PoliceWorkFlow
         /// Opens the reporting form as a general police report with no area chosen; the form reads
         /// policeReportType to decide whether "no hate motive" is offered.
         /// </summary>
-        public IMvxCommand ReportToPoliceCommand { get { return new MvxCommand(() => ShowViewModel<ReportPoliceViewModel>(new { policeReportType = PoliceReportType.Police, policeArea = PoliceAreaEnum.None })); } }
+        public IMvxCommand ReportToPoliceCommand { get { return new MvxCommand(() => ShowViewModel<ReportPoliceViewModel>(new { policeReportType = PoliceReportType.Police, policeAreaEnum = PoliceAreaEnum.None })); } }
 
         public IMvxCommand ReportHateCrimeCommand { get { return new MvxCommand(() => ShowViewModel<ReportHateOptionsViewModel>()); } }
 

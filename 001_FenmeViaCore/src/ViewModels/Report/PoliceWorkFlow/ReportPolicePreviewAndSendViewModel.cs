@@ -229,11 +229,11 @@ namespace FenmeVia.Core.ViewModels.Report.PoliceWorkFlow
             // police help page.
             if (ReportPoliceSendService.ReportPolice != null && ReportPoliceSendService.ReportPolice.PoliceReportType == PoliceReportType.HateSupport)
                 {
-                    ShowViewModel<GeneralHelpViewModel>(new { generalHelpViewModelName = "ReportHateHelpViewModel" });
+                    ShowViewModel<GeneralHelpViewModel>(new { helpKey = "ReportHateHelpViewModel" });
                 }
                 else
                 {
-                    ShowViewModel<GeneralHelpViewModel>(new { generalHelpViewModelName = "ReportPoliceHelpViewModel" });
+                    ShowViewModel<GeneralHelpViewModel>(new { helpKey = "ReportPoliceHelpViewModel" });
                 }
         }
         ); } }
