@@ -34,6 +34,7 @@ namespace FenmeVia.Tests
             phone.Execute("type auth_code " + (_server.LastSmsCode == "12345" ? "54321" : "12345"));
             phone.Execute("tap confirm_button");
             phone.UntilShown("Error: The code is not the one we sent.");
+            phone.Wait(System.TimeSpan.FromSeconds(0.3));
             Assert.StartsWith("== Authorize ==", phone.Screen());
 
             phone.Execute("type auth_code " + _server.LastSmsCode);
@@ -91,6 +92,8 @@ namespace FenmeVia.Tests
 
             phone.Execute("tap login_button");
             phone.UntilShown("Error: Wrong e-mail address or password.");
+            // The app takes a new log-in once the failed one has finished, a moment after its message.
+            phone.Wait(System.TimeSpan.FromSeconds(0.3));
 
             phone.Execute("type login_password secret123");
             phone.Execute("tap login_button");
@@ -139,10 +142,19 @@ namespace FenmeVia.Tests
             phone.Execute("type login_email " + email);
             phone.Execute("type login_phone 07700900111");
             phone.Execute("type login_password secret123");
+            var reads = Reads(email);
             phone.Execute("tap login_button");
             phone.UntilShown(MainMenu);
+            // The main menu's first sync of the account's details lands before the test goes on.
+            Assert.True(phone.WaitUntil(() => Reads(email) > reads, System.TimeSpan.FromSeconds(10)));
             Server.WaitQuiet();
             return phone;
+        }
+
+        private int Reads(string email)
+        {
+            var account = _server.Reporting.Accounts.Single(a => a.Email == email);
+            lock (_server.Reporting.Log) return _server.Reporting.Log.Count(l => l == "Account " + account.UserId + " details read");
         }
 
         [Fact]

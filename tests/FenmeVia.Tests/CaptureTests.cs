@@ -121,26 +121,48 @@ namespace FenmeVia.Tests
         }
 
         [Fact]
-        public void JobsPendingWhileTheServerIsAwayUploadAfterARestart()
+        public void AJobTheServerIsAwayForStaysQueuedUntilItIsBack()
         {
-            var account = _server.Account("pending@example.org");
-            var baseUrl = _server.Reporting.BaseUrl;
+            var account = _server.Account("away@example.org");
             Environment.SetEnvironmentVariable("FENMEVIA_BASE_URL", "http://127.0.0.1:9/");
             var phone = _server.BootRegistered(account);
+            Environment.SetEnvironmentVariable("FENMEVIA_BASE_URL", _server.Reporting.BaseUrl);
             phone.Execute("tap capture_photo_button");
             phone.Execute("tap button_take_photo");
-            phone.Execute("tap button_done");
-            phone.Execute("tap capture_audio_button");
-            phone.Execute("tap button_record");
-            phone.Execute("tap button_record");
-            phone.Wait(TimeSpan.FromSeconds(1.5));
-            Assert.Equal(2, Jobs().Count);
+            phone.Wait(TimeSpan.FromSeconds(2.5));
+            Assert.DoesNotContain(_server.Reporting.Uploads, u => u.UserId == account.UserId);
+            Assert.Single(Jobs());
 
-            Environment.SetEnvironmentVariable("FENMEVIA_BASE_URL", baseUrl);
-            phone = Phone.Boot(keepData: true);
+            FenmeVia.Core.Server.RestEndPoints.ProductionBaseUrl = _server.Reporting.BaseUrl;
+
+            AssertStored(_server.FilesOf(account, 1).Single(), "1");
+            Assert.True(phone.WaitUntil(() => Jobs().Count == 0, TimeSpan.FromSeconds(5)));
+        }
+
+        [Fact]
+        public void JobsPendingWhenThePhoneStartsAreUploaded()
+        {
+            var account = _server.Account("pending@example.org");
+            var phone = _server.BootRegistered(account, () =>
+            {
+                foreach (var type in new[] { FileUtils.MEDIA_TYPE_IMAGE, FileUtils.MEDIA_TYPE_AUDIO })
+                {
+                    var item = new FenmeVia.Core.Models.MediaItem
+                    {
+                        Path = FileUtils.GetOutputMediaFile(type).ToString(),
+                        Type = type == FileUtils.MEDIA_TYPE_IMAGE ? FenmeVia.Core.Models.MediaItemType.PhotoReport : FenmeVia.Core.Models.MediaItemType.AudioReport,
+                        MediaType = (FenmeVia.Core.Enums.MediaType)type,
+                        WhenCreatedLocalTime = DateTime.Now
+                    };
+                    File.WriteAllBytes(item.Path, new byte[] { 1, 2, 3, (byte)type });
+                    new FenmeVia.Core.Services.MediaItemRepository().Add(item);
+                    new UploadJobRepository().AddJob(UploadJobType.Full, item);
+                }
+            });
 
             var uploads = _server.FilesOf(account, 2);
             Assert.Equal(new[] { "1", "3" }, uploads.Select(u => u.Meta["media_type"]).OrderBy(t => t));
+            Assert.All(uploads, u => AssertStored(u, u.Meta["media_type"]));
             Assert.True(phone.WaitUntil(() => Jobs().Count == 0, TimeSpan.FromSeconds(5)));
         }
     }

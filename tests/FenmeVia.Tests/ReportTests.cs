@@ -23,6 +23,13 @@ namespace FenmeVia.Tests
             return phone;
         }
 
+        private static void OpenPoliceReport(FenmeVia.Device.Phone phone)
+        {
+            phone.Execute("tap tab_report");
+            phone.Execute("tap report_police_button");
+            phone.Execute("tap report_to_police_button");
+        }
+
         private static void LocationAndOutline(FenmeVia.Device.Phone phone, string outline)
         {
             phone.Execute("tap location_button");
@@ -45,9 +52,7 @@ namespace FenmeVia.Tests
         {
             var account = _server.Account("victim@example.org");
             var phone = WithTwoStatements(account);
-            phone.Execute("tap tab_report");
-            phone.Execute("tap report_police_button");
-            phone.Execute("tap report_to_police_button");
+            OpenPoliceReport(phone);
             Assert.Contains("#1 \"Burglary\"", phone.Execute("select crime_type_spinner 1"));
             phone.Execute("check victim_radio");
             phone.Execute("tap evidence_button");
@@ -154,9 +159,7 @@ namespace FenmeVia.Tests
         {
             var account = _server.Account("noevidence@example.org");
             var phone = _server.BootRegistered(account);
-            phone.Execute("tap tab_report");
-            phone.Execute("tap report_police_button");
-            phone.Execute("tap report_to_police_button");
+            OpenPoliceReport(phone);
             phone.Execute("check witness_radio");
             Assert.Contains("[toast] You must select evidence to send.", phone.Execute("tap location_button"));
 
@@ -171,9 +174,7 @@ namespace FenmeVia.Tests
         {
             var account = _server.Account("failed@example.org");
             var phone = WithTwoStatements(account);
-            phone.Execute("tap tab_report");
-            phone.Execute("tap report_police_button");
-            phone.Execute("tap report_to_police_button");
+            OpenPoliceReport(phone);
             phone.Execute("check victim_radio");
             LocationAndOutline(phone, "Bag taken");
             account.UniqueId = "another-device";
@@ -189,9 +190,7 @@ namespace FenmeVia.Tests
         {
             var account = _server.Account("cancel@example.org");
             var phone = WithTwoStatements(account);
-            phone.Execute("tap tab_report");
-            phone.Execute("tap report_police_button");
-            phone.Execute("tap report_to_police_button");
+            OpenPoliceReport(phone);
             phone.Execute("check victim_radio");
             LocationAndOutline(phone, "Bag taken");
 
@@ -216,9 +215,7 @@ namespace FenmeVia.Tests
             phone.Execute("net mobile");
             try
             {
-                phone.Execute("tap tab_report");
-                phone.Execute("tap report_police_button");
-                phone.Execute("tap report_to_police_button");
+                OpenPoliceReport(phone);
                 // The imported video is selected, as the current capture.
                 Assert.Contains("\"1 item selected\"", phone.Execute("check victim_radio"));
                 LocationAndOutline(phone, "Filmed it");

@@ -22,7 +22,7 @@ namespace FenmeVia.Tests
             {
                 int count;
                 lock (log) count = log.Count;
-                System.Threading.Thread.Sleep(100);
+                System.Threading.Thread.Sleep(250);
                 lock (log) if (log.Count == count) return;
             }
         }
@@ -56,11 +56,12 @@ namespace FenmeVia.Tests
             return account;
         }
 
-        /// <summary>Starts the app on a phone that registered this account earlier.</summary>
-        public FenmeVia.Device.Phone BootRegistered(Account account)
+        /// <summary>Starts the app on a phone that registered this account earlier (and holds what prepare puts on it).</summary>
+        public FenmeVia.Device.Phone BootRegistered(Account account, Action prepare = null)
         {
             WaitQuiet();
             Phone.Reset();
+            if (prepare != null) prepare();
             var preferences = Android.App.Application.Context.GetSharedPreferences("FenmeVia", Android.Content.FileCreationMode.Private).Edit();
             preferences.PutString("UserId", account.UserId).PutString("UniqueId", account.UniqueId).PutString("UserEmail", account.Email)
                 .PutString("PhoneNumber", account.Phone).PutString("Name", account.Name).Commit();
