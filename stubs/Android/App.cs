@@ -149,10 +149,6 @@ namespace Android.App
             lock (Shown) Shown[id] = notification;
         }
 
-        public void Cancel(int id)
-        {
-            lock (Shown) Shown.Remove(id);
-        }
     }
 
     /// <summary>A dialog on the phone's screen: a title, a message and buttons that the user presses by text.</summary>

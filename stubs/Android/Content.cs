@@ -12,7 +12,6 @@ namespace Android.Content
         public const string NotificationService = "notification";
         public const string ConnectivityService = "connectivity";
         public const string LocationService = "location";
-        public const string InputMethodService = "input_method";
 
         private static readonly Dictionary<string, object> SystemServices = new Dictionary<string, object>();
 
@@ -163,8 +162,6 @@ namespace Android.Content
         public Intent PutExtra(string name, Android.OS.IParcelable value) { Extras.Put(name, value); return this; }
         public Intent SetType(string type) { Type = type; return this; }
 
-        public string GetStringExtra(string name) { return Extras.GetString(name); }
-
         /// <summary>The phone's app chooser over the target intent: the target itself is what is answered.</summary>
         public static Intent CreateChooser(Intent target, string title)
         {
@@ -281,11 +278,6 @@ namespace Android.Content.Res
             var name = text.Substring(8);
             var element = global::System.Xml.Linq.XDocument.Load(path).Root.Elements("string").FirstOrDefault(e => (string)e.Attribute("name") == name);
             return element == null ? text : element.Value;
-        }
-
-        public string GetString(int id)
-        {
-            return ResolveString("@string/" + Android.Views.LayoutInflater.ResourceName("String", id));
         }
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int id)

@@ -44,7 +44,6 @@ namespace Android.Graphics
             return true;
         }
 
-        public void Recycle() { Image.Dispose(); }
         public override void Dispose() { Image.Dispose(); }
     }
 

@@ -44,7 +44,6 @@ namespace Android.OS
         public static class VERSION
         {
             public static readonly string Release = "4.4";
-            public static readonly int SdkInt = 19;
         }
     }
 }

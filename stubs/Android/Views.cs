@@ -89,14 +89,6 @@ namespace Android.Views
             return true;
         }
 
-        public bool PerformTouch()
-        {
-            var handler = Touch;
-            if (handler == null) return false;
-            handler(this, new TouchEventArgs(new MotionEvent()));
-            return true;
-        }
-
         /// <summary>Shown on screen: visible itself and in every parent.</summary>
         public bool IsShown { get { return Visibility == ViewStates.Visible && (Parent == null || Parent.IsShown); } }
 
@@ -542,15 +534,11 @@ namespace Android.Widget
 
         public MediaController(Context context) : base(context) { }
 
-        public IMediaPlayerControl Player { get; private set; }
-        public View Anchor { get; private set; }
-        public bool Showing { get; private set; }
-
-        public void SetMediaPlayer(IMediaPlayerControl player) { Player = player; }
-        public void SetAnchorView(View view) { Anchor = view; }
-        public virtual void Show() { Showing = true; }
+        public void SetMediaPlayer(IMediaPlayerControl player) { }
+        public void SetAnchorView(View view) { }
+        public virtual void Show() { }
         public void Show(int timeout) { Show(); }
-        public virtual void Hide() { Showing = false; }
+        public virtual void Hide() { }
         public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { return false; }
         public virtual bool OnKeyUp(Keycode keyCode, KeyEvent e) { return false; }
         public virtual bool DispatchKeyEvent(KeyEvent e) { return false; }
@@ -592,7 +580,6 @@ namespace Android.Widget
         public void Pause() { _player.Pause(); }
         public void SeekTo(int pos) { _player.SeekTo(pos); }
         public void Start() { _player.Start(); }
-        public void StopPlayback() { _player.Stop(); }
     }
 
     public class Toast : Java.Lang.Object

@@ -29,11 +29,6 @@ namespace Cirrious.CrossCore
             lock (Registrations) Registrations[typeof(T)] = () => lazy.Value;
         }
 
-        public static void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom
-        {
-            lock (Registrations) Registrations[typeof(TFrom)] = () => IocConstruct(typeof(TTo));
-        }
-
         public static bool CanResolve<T>() where T : class
         {
             lock (Registrations) return Registrations.ContainsKey(typeof(T));
@@ -53,11 +48,6 @@ namespace Cirrious.CrossCore
             if (!TryResolve(out resolved))
                 throw new MvxException("Failed to resolve type {0}", typeof(T).FullName);
             return resolved;
-        }
-
-        public static T IocConstruct<T>() where T : class
-        {
-            return (T)IocConstruct(typeof(T));
         }
 
         /// <summary>Creates the type through its public constructor with the fewest parameters,
@@ -81,11 +71,6 @@ namespace Cirrious.CrossCore
         public static void Trace(string format, params object[] args)
         {
             MvxTrace.Trace(format, args);
-        }
-
-        public static void Warning(string format, params object[] args)
-        {
-            MvxTrace.TaggedTrace(MvxTraceLevel.Warning, "mvx", format, args);
         }
 
         public static void Error(string format, params object[] args)
