@@ -196,8 +196,9 @@ namespace FenmeVia.Device
         {
             var clock = Stopwatch.StartNew();
             Action action;
-            while (clock.Elapsed < time)
-                if (_mainQueue.TryTake(out action, time - clock.Elapsed)) action();
+            TimeSpan left;
+            while ((left = time - clock.Elapsed) > TimeSpan.Zero)
+                if (_mainQueue.TryTake(out action, left)) action();
             Pump();
         }
 

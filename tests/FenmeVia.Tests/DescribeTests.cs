@@ -29,9 +29,13 @@ namespace FenmeVia.Tests
             var closed = phone.Execute("dialog Close");
             Assert.Contains("tab_capture", closed);
 
+            // Leaving with Back while recording keeps the statement, as Save would.
+            phone.RecordStatement("witness_statement_button", 1.1, "back");
+
             var list = phone.Execute("tap evidence_list_button");
-            Assert.Matches("#0  \\| \"Crime Statement\" \\| \"Captured [^\"]+\" \\| \"2\" \\| \\[ \\]", list);
-            Assert.Matches("#1  \\| \"Statement\" \\| \"Captured [^\"]+\" \\| \"1\" \\| \\[ \\]", list);
+            Assert.Matches("#0  \\| \"Statement\" \\| \"Captured [^\"]+\" \\| \"1\" \\| \\[ \\]", list);
+            Assert.Matches("#1  \\| \"Crime Statement\" \\| \"Captured [^\"]+\" \\| \"2\" \\| \\[ \\]", list);
+            Assert.Matches("#2  \\| \"Statement\" \\| \"Captured [^\"]+\" \\| \"1\" \\| \\[ \\]", list);
         }
 
         [Fact]

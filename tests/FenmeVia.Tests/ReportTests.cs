@@ -18,7 +18,7 @@ namespace FenmeVia.Tests
             var phone = _server.BootRegistered(account);
             phone.RecordStatement("witness_statement_button", 1.1);
             phone.Execute("dialog Close");
-            phone.RecordStatement("crime_statement_button", 0.3);
+            phone.RecordStatement("crime_statement_button", 1.1);
             phone.Execute("dialog Close");
             return phone;
         }
@@ -28,6 +28,14 @@ namespace FenmeVia.Tests
             phone.Execute("tap tab_report");
             phone.Execute("tap report_police_button");
             phone.Execute("tap report_to_police_button");
+        }
+
+        /// <summary>Adds the statement not yet selected to the report's evidence; returns the report screen.</summary>
+        private static string SelectBoth(FenmeVia.Device.Phone phone)
+        {
+            phone.Execute("tap evidence_button");
+            phone.Execute("select evidence_list " + phone.Screen().Split('\n').Single(l => l.Contains("[ ]")).Trim().Substring(1, 1));
+            return phone.Execute("tap done_button");
         }
 
         private static void LocationAndOutline(FenmeVia.Device.Phone phone, string outline)
@@ -44,6 +52,8 @@ namespace FenmeVia.Tests
             phone.Execute("tap send_button");
             phone.UntilShown("[dialog] Report Sent: Notification has been sent to your email.");
             Assert.Contains("tab_report", phone.Execute("dialog Finish"));
+            // Counted once the server is still, so a second report for the same send fails the test.
+            Server.WaitQuiet();
             lock (_server.Reporting.Reports) return _server.Reporting.Reports.Single(r => r.UserId == account.UserId);
         }
 
@@ -55,10 +65,7 @@ namespace FenmeVia.Tests
             OpenPoliceReport(phone);
             Assert.Contains("#1 \"Burglary\"", phone.Execute("select crime_type_spinner 1"));
             phone.Execute("check victim_radio");
-            phone.Execute("tap evidence_button");
-            var other = phone.Screen().Split('\n').Single(l => l.Contains("[ ]")).Trim().Substring(1, 1);
-            phone.Execute("select evidence_list " + other);
-            Assert.Contains("\"2 items selected\"", phone.Execute("tap done_button"));
+            Assert.Contains("\"2 items selected\"", SelectBoth(phone));
             phone.Execute("tap location_button");
             phone.Execute("map 51.5 -0.12");
             phone.Execute("tap ContinueButton");
@@ -131,6 +138,7 @@ namespace FenmeVia.Tests
             var phone = WithTwoStatements(account);
             phone.Execute("tap tab_report");
             phone.Execute("tap report_file_button");
+            SelectBoth(phone);
             phone.Execute("type subject_edit My bag");
             phone.Execute("check send_to_email");
             phone.Execute("type email_edit me@example.org");
@@ -141,7 +149,7 @@ namespace FenmeVia.Tests
             Assert.Equal("other", report.Kind);
             Assert.Equal("My bag", report.Fields["report_subject"]);
             Assert.Equal("Send to: me@example.org", report.Fields["report_dest_email"]);
-            Assert.Equal(_server.FilesOf(account, 1).Single().UploadId, report.Fields["report_evidence"]);
+            Assert.Equal(_server.FilesOf(account, 2).Select(u => u.UploadId).OrderBy(i => i), report.Fields["report_evidence"].Split(',').OrderBy(i => i));
         }
 
         [Fact]

@@ -91,15 +91,16 @@ namespace FenmeVia.Tests
 
     public static class PhoneExtensions
     {
-        /// <summary>Records a statement (kind: witness_statement_button or crime_statement_button) this long, and saves it.</summary>
-        public static void RecordStatement(this FenmeVia.Device.Phone phone, string kind, double seconds)
+        /// <summary>Records a statement (kind: witness_statement_button or crime_statement_button) this long, and saves it
+        /// (or leaves it with another command).</summary>
+        public static void RecordStatement(this FenmeVia.Device.Phone phone, string kind, double seconds, string end = "tap saveButton")
         {
             phone.Execute("tap tab_describe");
             phone.Execute("tap statement_button");
             phone.Execute("tap " + kind);
             phone.Execute("tap startButton");
             phone.Wait(TimeSpan.FromSeconds(seconds));
-            phone.Execute("tap saveButton");
+            phone.Execute(end);
         }
 
         /// <summary>Lets the app run until the screen has this title, and returns the screen.</summary>

@@ -232,9 +232,13 @@ namespace FenmeVia.Core.Services.Reporting
                                                                                 StringComparison.
                                                                                     CurrentCultureIgnoreCase))
                     {
-                        // Status is set before the check so this job counts towards the total.
-                        mediaUploadJob.UploadJobStatus = UploadJobStatusType.DataUploaded;
-                        UploadReportIfAllItemsSent();
+                        // Status is set before the check so this job counts towards the total;
+                        // both under one lock, so of two replies at once only the last sends.
+                        lock (_sendLock)
+                        {
+                            mediaUploadJob.UploadJobStatus = UploadJobStatusType.DataUploaded;
+                            UploadReportIfAllItemsSent();
+                        }
                     }
                     else
                         mediaUploadJob.UploadJobStatus = UploadJobStatusType.DataUploadedError;
@@ -287,6 +291,7 @@ namespace FenmeVia.Core.Services.Reporting
 
         public List<MediaUploadJob> MediaUploadJobs { get; set; }
         protected Action<bool> _callback;
+        private readonly object _sendLock = new object();
 
         public void SendReport(Action<bool> callback)
         {

@@ -51,6 +51,12 @@ namespace FenmeVia.UI.Droid.Views.Describe.VideoStatement
         protected override void OnDestroy()
         {
             base.OnDestroy();
+            // Leaving the screen while recording keeps the statement, as Save would.
+            if (ViewModel.IsRecording)
+            {
+                _mediaRecorder.Stop();
+                ViewModel.StopRecording();
+            }
             _mediaRecorder.Release();
         }
     }
