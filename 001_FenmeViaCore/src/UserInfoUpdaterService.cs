@@ -60,6 +60,8 @@ namespace FenmeVia.Core
         public void StartTimer()
         {
             processing = false;
+            // A second start replaces the timer of the first.
+            if (_timer != null) _timer.Dispose();
             // Due time 0 runs the first refresh at once, then every 60 000 ms (60 × 1000). The
             // lambda drops the timer's state argument.
             _timer = new System.Threading.Timer(o => { Run(); }, null, 0, GetTimerInterval(TimerIntervalSeconds));

@@ -23,7 +23,7 @@ namespace FenmeVia.UI.Droid
     /// Orientation changes are handled in place so the map and dropped marker survive rotation;
     /// NoHistory keeps it off the back stack.
     /// </summary>
-    [Activity (Label = "@string/activity_label_samplemap", ConfigurationChanges=ConfigChanges.Orientation, Theme="@android:style/Theme.NoTitleBar", NoHistory =true)]
+    [Activity (Label = "@string/activity_label_samplemap", ConfigurationChanges=ConfigChanges.Orientation | ConfigChanges.ScreenSize, Theme="@android:style/Theme.NoTitleBar", NoHistory =true)]
 	public class SampleMapActivity : Activity, IOnMapReadyCallback
 	{
 		private GoogleMap _map;
@@ -266,11 +266,15 @@ namespace FenmeVia.UI.Droid
 
             try
             {
-                // At most one match is asked for; no result leaves the camera where it is.
+                // At most one match is asked for; no result (an empty list, or null with no
+                // backend service) leaves the camera where it is.
                 addresses = geocoder.GetFromLocationName(textView.Text, 1);
 
                 System.Action sho = () =>
                 {
+                    if (addresses == null)
+                        return;
+
                     var dima = System.Linq.Enumerable.ToList(addresses);
 
                     if (System.Linq.Enumerable.Any(dima))

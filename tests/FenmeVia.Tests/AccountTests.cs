@@ -46,6 +46,18 @@ namespace FenmeVia.Tests
         }
 
         [Fact]
+        public void AnotherCountrysNumberKeepsItsDigits()
+        {
+            var phone = Phone.Boot();
+            FillRegistration(phone, "otto@example.org", "4411234567");
+            phone.Execute("select country_spinner 3");
+            phone.Execute("tap register_button");
+            phone.Until("Authorize");
+
+            Assert.Equal("+494411234567", _server.Reporting.Accounts.Single(a => a.Email == "otto@example.org").Phone);
+        }
+
+        [Fact]
         public void ARegistrationRetriedKeepsItsAccountAndSendsANewCode()
         {
             var phone = Phone.Boot();

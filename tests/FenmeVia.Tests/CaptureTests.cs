@@ -47,6 +47,26 @@ namespace FenmeVia.Tests
         }
 
         [Fact]
+        public void OnAGermanPhoneLocationsKeepTheirDecimalPoint()
+        {
+            Phone.InGerman(() =>
+            {
+                var account = _server.Account("german@example.org");
+                var phone = _server.BootRegistered(account);
+                phone.Execute("gps 51.5074 -0.1278");
+                phone.Execute("tap capture_photo_button");
+                phone.Execute("tap button_take_photo");
+                phone.Execute("tap button_done");
+
+                var upload = _server.FilesOf(account, 1).Single();
+                Assert.Equal("51.5074", upload.Meta["media_location_lat"]);
+                Assert.Equal("-0.1278", upload.Meta["media_upload_location_lng"]);
+                var comment = new Android.Media.ExifInterface(upload.Meta["filename"]).GetAttribute("UserComment");
+                Assert.Equal(-0.1278, GeoHelper.ConvertToLocation(comment).Longitude, 4);
+            });
+        }
+
+        [Fact]
         public void RecordAudioAndPlayItBackForItsDuration()
         {
             var account = _server.Account("audio@example.org");
@@ -139,18 +159,20 @@ namespace FenmeVia.Tests
             Assert.True(phone.WaitUntil(() => Jobs().Count == 0, TimeSpan.FromSeconds(5)));
         }
 
+        /// <summary>Queued, claimed by the queue, and with its details sent, when the phone stopped.</summary>
         [Fact]
         public void JobsPendingWhenThePhoneStartsAreUploaded()
         {
             var account = _server.Account("pending@example.org");
             var phone = _server.BootRegistered(account, () =>
             {
-                foreach (var type in new[] { FileUtils.MEDIA_TYPE_IMAGE, FileUtils.MEDIA_TYPE_AUDIO })
+                foreach (var type in new[] { FileUtils.MEDIA_TYPE_IMAGE, FileUtils.MEDIA_TYPE_AUDIO, FileUtils.MEDIA_TYPE_VIDEO })
                 {
                     var item = new FenmeVia.Core.Models.MediaItem
                     {
                         Path = FileUtils.GetOutputMediaFile(type).ToString(),
-                        Type = type == FileUtils.MEDIA_TYPE_IMAGE ? FenmeVia.Core.Models.MediaItemType.PhotoReport : FenmeVia.Core.Models.MediaItemType.AudioReport,
+                        Type = type == FileUtils.MEDIA_TYPE_IMAGE ? FenmeVia.Core.Models.MediaItemType.PhotoReport
+                            : type == FileUtils.MEDIA_TYPE_VIDEO ? FenmeVia.Core.Models.MediaItemType.VideoReport : FenmeVia.Core.Models.MediaItemType.AudioReport,
                         MediaType = (FenmeVia.Core.Enums.MediaType)type,
                         WhenCreatedLocalTime = DateTime.Now
                     };
@@ -158,10 +180,17 @@ namespace FenmeVia.Tests
                     new FenmeVia.Core.Services.MediaItemRepository().Add(item);
                     new UploadJobRepository().AddJob(UploadJobType.Full, item);
                 }
+                var jobs = new UploadJobRepository();
+                jobs.GetByPath(Jobs().Single(j => j.MediaItem.Type == FenmeVia.Core.Models.MediaItemType.AudioReport).MediaItem.Path).UploadJobStatus = UploadJobStatusType.Processing;
+                var video = Jobs().Single(j => j.MediaItem.Type == FenmeVia.Core.Models.MediaItemType.VideoReport).MediaItem.Path;
+                lock (_server.Reporting.Uploads)
+                    _server.Reporting.Uploads.Add(new ReportingServer.Upload { UploadId = "9" + account.UserId, UserId = account.UserId,
+                        Meta = new System.Collections.Generic.Dictionary<string, string> { { "media_type", "2" }, { "filename", video } } });
+                jobs.UpdateWithServerUploadId(video, "9" + account.UserId);
             });
 
-            var uploads = _server.FilesOf(account, 2);
-            Assert.Equal(new[] { "1", "3" }, uploads.Select(u => u.Meta["media_type"]).OrderBy(t => t));
+            var uploads = _server.FilesOf(account, 3);
+            Assert.Equal(new[] { "1", "2", "3" }, uploads.Select(u => u.Meta["media_type"]).OrderBy(t => t));
             Assert.All(uploads, u => AssertStored(u, u.Meta["media_type"]));
             Assert.True(phone.WaitUntil(() => Jobs().Count == 0, TimeSpan.FromSeconds(5)));
         }

@@ -24,6 +24,15 @@ namespace FenmeVia.Tests
             new Cirrious.MvvmCross.Plugins.File.PluginLoader().EnsureLoaded();
         }
 
+        /// <summary>Runs the action on a phone set to German, whose decimal mark is a comma.</summary>
+        public static void InGerman(Action action)
+        {
+            var culture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { action(); }
+            finally { System.Globalization.CultureInfo.DefaultThreadCurrentCulture = culture; }
+        }
+
         /// <summary>Starts the app as the device does, on an empty phone unless it keeps what the last start stored.</summary>
         public static FenmeVia.Device.Phone Boot(bool keepData = false)
         {

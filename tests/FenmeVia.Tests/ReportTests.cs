@@ -113,22 +113,26 @@ namespace FenmeVia.Tests
         }
 
         [Fact]
-        public void SussexHateCrimeSupport()
+        public void SussexHateCrimeSupportFromAGermanPhone()
         {
-            var account = _server.Account("sussex@example.org");
-            var phone = _server.BootRegistered(account);
-            phone.Execute("tap tab_report");
-            phone.Execute("tap report_hate_button");
-            phone.Execute("select area_spinner 2");
-            Assert.Contains("TAP TO ENTER", phone.Execute("tap continue_button"));
-            phone.Execute("tap splash_text");
-            phone.Execute("check victim_radio");
-            LocationAndOutline(phone, "Graffiti");
+            Phone.InGerman(() =>
+            {
+                var account = _server.Account("sussex@example.org");
+                var phone = _server.BootRegistered(account);
+                phone.Execute("tap tab_report");
+                phone.Execute("tap report_hate_button");
+                phone.Execute("select area_spinner 2");
+                Assert.Contains("TAP TO ENTER", phone.Execute("tap continue_button"));
+                phone.Execute("tap splash_text");
+                phone.Execute("check victim_radio");
+                LocationAndOutline(phone, "Graffiti");
 
-            var report = Sent(phone, account);
+                var report = Sent(phone, account);
 
-            Assert.Equal("1", report.Fields["support_only"]);
-            Assert.Equal("2", report.Fields["where_you_live"]);
+                Assert.Equal("1", report.Fields["support_only"]);
+                Assert.Equal("2", report.Fields["where_you_live"]);
+                Assert.Equal("51.5,-0.12", report.Fields["report_location"]);
+            });
         }
 
         [Fact]

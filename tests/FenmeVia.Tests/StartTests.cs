@@ -1,3 +1,6 @@
+using System.IO;
+using System.Reflection;
+using FenmeVia.Core.Helpers;
 using Xunit;
 
 namespace FenmeVia.Tests
@@ -40,6 +43,28 @@ namespace FenmeVia.Tests
             }
 
             Assert.StartsWith("== Welcome ==", phone.Execute("back"));
+        }
+
+        [Fact]
+        public void EvidenceLeftInTheOldPicturesFolderByAnInterruptedMoveIsMovedOnTheNextStart()
+        {
+            Phone.Reset();
+            var old = Path.Combine(Phone.Folder, "sdcard", "Pictures", "FenmeViaial");
+            var moved = Path.Combine(Phone.Folder, "files", "FenmeViaial");
+            Directory.CreateDirectory(old);
+            Directory.CreateDirectory(moved);
+            File.WriteAllText(Path.Combine(old, "wc_20261201_100000_IMG.jpg"), "first");
+            File.WriteAllText(Path.Combine(old, "wc_20261202_100000_IMG.jpg"), "second");
+            // The first file was copied when the last start's move broke off.
+            File.Copy(Path.Combine(old, "wc_20261201_100000_IMG.jpg"), Path.Combine(moved, "wc_20261201_100000_IMG.jpg"), true);
+            // A new process: the app looks for the old folder again.
+            foreach (var name in new[] { "_checkedForOldEvidence", "_useOldEvidenceDirectory", "_baseMediaDirectory" })
+                typeof(FileUtils).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+
+            Phone.Boot(keepData: true);
+
+            Assert.Equal("second", File.ReadAllText(Path.Combine(moved, "wc_20261202_100000_IMG.jpg")));
+            Assert.False(Directory.Exists(old));
         }
 
         [Fact]

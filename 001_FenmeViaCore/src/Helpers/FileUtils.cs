@@ -87,13 +87,13 @@ namespace FenmeVia.Core.Helpers
         }
 
         /// <summary>
-        /// OldApplicationEvidenceDirectory returns null when external storage is not writable, and
-        /// this line dereferences it.
+        /// OldApplicationEvidenceDirectory returns null when external storage is not writable; there
+        /// is then no old folder.
         /// </summary>
         private static bool OldApplicationEvidenceDirectoryExists()
         {
             var oldDir = OldApplicationEvidenceDirectory();
-            return oldDir.Exists();
+            return oldDir != null && oldDir.Exists();
         }
 
 
@@ -202,9 +202,9 @@ namespace FenmeVia.Core.Helpers
         }
 
         /// <summary>
-        /// Copies only when the old folder exists and the new one does not, so a partly copied new
-        /// folder blocks later attempts. The old folder is deleted only after the whole copy
-        /// succeeds.
+        /// Copies whenever the old folder still exists, into the new one even if an earlier,
+        /// interrupted copy left part of it there. The old folder is deleted only after the whole
+        /// copy succeeds.
         /// </summary>
         private static void CopyOldEvidenceIfNecessary()
         {
@@ -212,7 +212,7 @@ namespace FenmeVia.Core.Helpers
             {
                 var oldDir = OldApplicationEvidenceDirectory();
                 var newDir = NewApplicationEvidenceDirectory();
-                if (oldDir != null && oldDir.Exists() && !newDir.Exists())
+                if (oldDir != null && oldDir.Exists())
                 {
                     try
                     {
@@ -251,13 +251,13 @@ namespace FenmeVia.Core.Helpers
 
         /// <summary>
         /// Rewrites stored paths from the old folder to the new one. When the old folder is still
-        /// in use, paths are left as they are.
+        /// in use, or can't be read, paths are left as they are.
         /// </summary>
         public static void ConvertOldFilepath(ref string oldPath)
         {
             CopyOldEvidenceIfNecessary();
 
-            if (!_useOldEvidenceDirectory)
+            if (!_useOldEvidenceDirectory && OldApplicationEvidenceDirectory() != null)
             {
                 var oldDirPath = OldApplicationEvidenceDirectory().ToString();
                 var newDirPath = NewApplicationEvidenceDirectory().ToString();

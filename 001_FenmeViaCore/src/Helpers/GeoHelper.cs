@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using FenmeVia.Core.Models;
 
 namespace FenmeVia.Core.Helpers
@@ -16,8 +17,8 @@ namespace FenmeVia.Core.Helpers
                 return string.Empty;
             }
 
-            var latitude = location.Latitude.ToString();
-            var longitude = location.Longitude.ToString();
+            var latitude = location.Latitude.ToString(CultureInfo.InvariantCulture);
+            var longitude = location.Longitude.ToString(CultureInfo.InvariantCulture);
 
             return string.Format("{0},{1}", latitude, longitude);
         }
@@ -40,7 +41,7 @@ namespace FenmeVia.Core.Helpers
                     {
                         try
                         {
-                            return new GeoLocation(float.Parse(latString), float.Parse(longString));
+                            return new GeoLocation(float.Parse(latString, CultureInfo.InvariantCulture), float.Parse(longString, CultureInfo.InvariantCulture));
                         }
                         catch
                         {

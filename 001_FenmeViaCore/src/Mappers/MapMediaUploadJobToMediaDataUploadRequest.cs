@@ -1,3 +1,4 @@
+using System.Globalization;
 using FenmeVia.Core.Server.RequestModels;
 using FenmeVia.Core.UploadManager.Models;
 using FenmeVia.Core.Server.Helpers;
@@ -19,8 +20,8 @@ namespace FenmeVia.Core.Mappers
                     User_Id = userId,
                     File = mediaUploadJob.MediaItem.Path,
                     Record_Date = ServerHelper.ServerDate(mediaUploadJob.MediaItem.WhenCreatedLocalTime),
-                    Media_Location_Lat = mediaUploadJob.MediaItem.CaptureLocation != null ? mediaUploadJob.MediaItem.CaptureLocation.Latitude.ToString() : null,
-                    Media_Location_Lng = mediaUploadJob.MediaItem.CaptureLocation != null ? mediaUploadJob.MediaItem.CaptureLocation.Longitude.ToString() : null,
+                    Media_Location_Lat = mediaUploadJob.MediaItem.CaptureLocation != null ? mediaUploadJob.MediaItem.CaptureLocation.Latitude.ToString(CultureInfo.InvariantCulture) : null,
+                    Media_Location_Lng = mediaUploadJob.MediaItem.CaptureLocation != null ? mediaUploadJob.MediaItem.CaptureLocation.Longitude.ToString(CultureInfo.InvariantCulture) : null,
                 };
 
             return request;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using FenmeVia.Core.UploadManager.Models;
 using FenmeVia.Core.Server.RequestModels;
 using FenmeVia.Core.Server.Helpers;
@@ -83,8 +84,8 @@ namespace FenmeVia.Core.Mappers
             var captureLocation = mediaUploadJob.MediaItem.CaptureLocation;
             if (captureLocation != null)
             {
-                mediaRequest.Media_Location_Lat = captureLocation.Latitude.ToString();
-                mediaRequest.Media_Location_Lng = captureLocation.Longitude.ToString();
+                mediaRequest.Media_Location_Lat = captureLocation.Latitude.ToString(CultureInfo.InvariantCulture);
+                mediaRequest.Media_Location_Lng = captureLocation.Longitude.ToString(CultureInfo.InvariantCulture);
             }
 
             // The upload position is the device's last known location at mapping time, kept
@@ -92,8 +93,8 @@ namespace FenmeVia.Core.Mappers
             var currentLocation = Mvx.Resolve<ILocationService>().BestLastRecentLocation;
             if (currentLocation != null)
             {
-                mediaRequest.Media_Location_Upload_Lat = currentLocation.Latitude.ToString();
-                mediaRequest.Media_Location_Upload_Lng = currentLocation.Longitude.ToString();
+                mediaRequest.Media_Location_Upload_Lat = currentLocation.Latitude.ToString(CultureInfo.InvariantCulture);
+                mediaRequest.Media_Location_Upload_Lng = currentLocation.Longitude.ToString(CultureInfo.InvariantCulture);
             }
 
             return mediaRequest;

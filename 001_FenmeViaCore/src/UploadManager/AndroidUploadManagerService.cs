@@ -44,6 +44,8 @@ namespace FenmeVia.Core.UploadManager
         public void StartTimer()
         {
             _processing = false;
+            // A second start replaces the timer of the first.
+            if (_timer != null) _timer.Dispose();
             // The first tick runs at once (due time 0), then every 1000 ms.
             _timer = new Timer(o => Run(), null, 0, GetTimerInterval(TimerIntervalSeconds));
         }
@@ -51,10 +53,13 @@ namespace FenmeVia.Core.UploadManager
         private void Run()
         {
             // Skips a tick while the previous StartQueue is still running, so ticks do not
-            // overlap. The flag is not taken under the lock.
-            if (_processing)
-                return;
-            _processing = true;
+            // overlap. The flag is taken under the lock.
+            lock (_lock)
+            {
+                if (_processing)
+                    return;
+                _processing = true;
+            }
             if (UploadManagerService.SizeOfJobQueue > 0)
                 CreateNotification("Uploading your evidence", "Uploading evidence");
             UploadManagerService.StartQueue();

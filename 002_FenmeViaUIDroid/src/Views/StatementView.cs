@@ -60,9 +60,9 @@ namespace FenmeVia.UI.Droid.Views
             var bi = BitmapFactory.DecodeFile(ViewModel.FileName);
 
             var matrix = new Matrix();
-            // Every image is turned a fixed 90 degrees whatever its orientation tag says, so
-            // images stored already upright will show sideways.
-            matrix.PostRotate(90);
+            // The image is turned as its orientation tag says; an upright one is not turned.
+            var orientation = new ExifInterface(ViewModel.FileName).GetAttributeInt(ExifInterface.TagOrientation, (int)Orientation.Normal);
+            matrix.PostRotate(orientation == (int)Orientation.Rotate90 ? 90 : orientation == (int)Orientation.Rotate180 ? 180 : orientation == (int)Orientation.Rotate270 ? 270 : 0);
 
             // Passing true for filter smooths the rotated bitmap; the rotated copy is separate, so
             // memory use doubles while both exist.
@@ -187,6 +187,9 @@ namespace FenmeVia.UI.Droid.Views
 
         protected override void OnDestroy()
         {
+            // A controller shown with no timeout is hidden, so its window goes with the activity.
+            if (_mediaController != null)
+                _mediaController.Hide();
             // Stop is only called before Release when a player exists; Release frees the native
             // decoder.
             if (_mediaPlayer != null)

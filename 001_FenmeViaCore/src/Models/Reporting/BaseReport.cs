@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using FenmeVia.Core.Models;
 using System.Linq;
 
@@ -66,7 +67,7 @@ namespace FenmeVia.Core.Models.Reporting
         public string Report_Location{
                 get{
                     if (GeoLocation != null) {
-                        return string.Format ("{0},{1}", GeoLocation.Latitude.ToString (), GeoLocation.Longitude.ToString ());
+                        return string.Format ("{0},{1}", GeoLocation.Latitude.ToString (CultureInfo.InvariantCulture), GeoLocation.Longitude.ToString (CultureInfo.InvariantCulture));
                     }
                     return string.Empty;
                 }

@@ -170,9 +170,10 @@ namespace FenmeVia.Core.Services.Reporting
                 else
                 {
                     // Any details failure ends the whole report through the callback with false;
-                    // other jobs keep running.
+                    // the other jobs are cancelled, so their replies stop before the callback.
                     mediaUploadJob.UploadJobStatus = UploadJobStatusType.MetaInformationUploadedError;
                     // abandon report and inform user
+                    CancelSendreport();
                     if (_callback != null) _callback(false);
                 }
             });
@@ -247,6 +248,7 @@ namespace FenmeVia.Core.Services.Reporting
                 {
                     mediaUploadJob.UploadJobStatus = UploadJobStatusType.DataUploadedError;
                     // abandon report and inform user
+                    CancelSendreport();
                     if (_callback != null) _callback(false);
                 }
             });

@@ -23,8 +23,9 @@ namespace FenmeVia.Core.Services.Reporting
 
         public override void UploadReport()
         {
-            // This request is not added to the job handler, so cancel cannot abort it.
-            ServerHttpApiService.ReportToPolice(CreateReportRequest(), OnCreateReportRequestCompleted);
+            // Tracked so a cancel also aborts the report request itself.
+            var handle = ServerHttpApiService.ReportToPolice(CreateReportRequest(), OnCreateReportRequestCompleted);
+            _reportJobHandler.AddRequest(handle);
         }
 
         private ReportToPoliceRequest CreateReportRequest()

@@ -51,7 +51,7 @@ namespace FenmeVia.Core.UploadManager.Services
 					// within this call.
 					if (mediaUploadJob.UploadJobStatus == UploadJobStatusType.Processing) continue;
 					// Marking jobs Processing is what keeps a second call from handing the same
-					// jobs out again, and it is saved so the claim survives a restart.
+					// jobs out again; Load hands them out again after a restart.
 					mediaUploadJob.UploadJobStatus = UploadJobStatusType.Processing;
 					anyProcessingChanges = true;
 				}
@@ -218,6 +218,10 @@ namespace FenmeVia.Core.UploadManager.Services
 				var list = fileRepository.LoadOrDefault();
 				// A missing or unreadable index gives an empty queue.
 				list = list ?? new List<MediaUploadJob>();
+				// A job that was being sent when the app last stopped goes back to the queue; one
+				// with its upload id then sends only its file.
+				list.Where(x => x.UploadJobStatus == UploadJobStatusType.Processing || x.UploadJobStatus == UploadJobStatusType.MetaInformationUploaded)
+					.ToList().ForEach(x => x.UploadJobStatus = UploadJobStatusType.Queued);
 				// ToDictionary throws if two saved jobs share a path.
 				_items = list.ToDictionary(x => x.MediaItem.Path, x => x);
 			}

@@ -46,9 +46,9 @@ namespace FenmeVia.Core.ViewModels.Describe
 			get { return _timeAndDateOfIncident; }
 			set 
 			{
-				// Only times strictly before now are taken; a future time is silently ignored and
-				// the previous value kept.
-				if (value < DateTime.Now)
+				// Only times up to now are taken; a future time is silently ignored and the
+				// previous value kept.
+				if (value <= DateTime.Now)
 				{
 					_timeAndDateOfIncident = value;
 					// The "g" format gives the culture's short date and short time, e.g.

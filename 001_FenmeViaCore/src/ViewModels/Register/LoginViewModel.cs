@@ -272,7 +272,7 @@ namespace FenmeVia.Core.ViewModels.Register
             {
                 number = number.Remove(0,1);
             }
-            else if (number.StartsWith("44"))
+            else if (number.StartsWith("44") && CountryCode == "+44")
             {
                 number = number.Remove(0,2);
             }

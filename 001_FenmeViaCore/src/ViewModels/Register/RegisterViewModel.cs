@@ -246,8 +246,8 @@ namespace FenmeVia.Core.ViewModels.Register
 
         /// <summary>
         /// Removes one UK prefix, then prepends the selected code. With "+44": "07700" becomes
-        /// "+447700". The "44" and "+44" forms are stripped whatever code is selected, e.g. "+4412"
-        /// with "+1" becomes "+112".
+        /// "+447700". The "44" form is stripped only with "+44"; the "+44" form is stripped whatever
+        /// code is selected, e.g. "+4412" with "+1" becomes "+112".
         /// </summary>
         string BuildPhoneNumber()
         {
@@ -259,7 +259,7 @@ namespace FenmeVia.Core.ViewModels.Register
             {
                 phoneNumber = phoneNumber.Remove(0,1);
             }
-            else if (phoneNumber.StartsWith("44"))
+            else if (phoneNumber.StartsWith("44") && CountryCode == "+44")
             {
                 phoneNumber = phoneNumber.Remove(0,2);
             }

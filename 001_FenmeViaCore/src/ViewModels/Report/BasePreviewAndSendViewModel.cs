@@ -316,7 +316,7 @@ namespace FenmeVia.Core.ViewModels.Report
 
         /// <summary>
         /// Ignored unless a send is pending, so a result arriving after a cancel raises nothing.
-        /// The cancel button stays shown after success.
+        /// The cancel button stays shown after success, and is reset after a failure.
         /// </summary>
         protected virtual void OnReportSent(bool success, string description)
         {
@@ -327,12 +327,10 @@ namespace FenmeVia.Core.ViewModels.Report
                 if (ReportSent != null) 
                 {
                     ReportSent(this, new ReportSentEventArgs(success, description));
-                    // Only reached when someone subscribes to ReportSent; without a subscriber the
-                    // cancel button is not reset on failure.
-                    if (!success)
-                    {
-                        DisplayUploadCancel = false;
-                    }
+                }
+                if (!success)
+                {
+                    DisplayUploadCancel = false;
                 }
             }
         }

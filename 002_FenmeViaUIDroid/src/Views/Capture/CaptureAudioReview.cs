@@ -117,6 +117,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
                 File file = new File(ViewModel.FileName);
                 Java.IO.FileInputStream fileInputStream = new Java.IO.FileInputStream(file);
                 _player.SetDataSource(fileInputStream.FD);
+                // The player keeps its own copy of the descriptor.
+                fileInputStream.Close();
                 // Prepare is synchronous, so OnPrepared has fired and playback started before the
                 // completion listener is attached.
                 _player.Prepare();
@@ -196,12 +198,14 @@ namespace FenmeVia.UI.Droid.Views.Capture
         }
 
         /// <summary>
-        /// Controller start rebuilds the player from the file, so playback restarts from the
-        /// beginning rather than resuming.
+        /// Controller start resumes a paused player; with no player it is built from the file.
         /// </summary>
         public void Start()
         {
-            StartPlayer();
+            if (_player != null)
+                _player.Start();
+            else
+                StartPlayer();
         }
 
         public int BufferPercentage

@@ -120,8 +120,7 @@ namespace FenmeVia.UI.Droid.Views.Capture
 
         /// <summary>
         /// Resolves a content URI to a file system path through the media store's Data column.
-        /// Returns null when the query gives no cursor. An empty cursor reaches GetString after a
-        /// failed MoveToFirst.
+        /// Returns null when the query gives no cursor or no row.
         /// </summary>
         private string GetPathToImage(Android.Net.Uri uri)
         {
@@ -132,8 +131,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
                 if (cursor != null)
                 {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Images.Media.InterfaceConsts.Data);
-                    cursor.MoveToFirst();
-                    path = cursor.GetString(columnIndex);
+                    if (cursor.MoveToFirst())
+                        path = cursor.GetString(columnIndex);
                 }
             }
             return path;
@@ -151,8 +150,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
                 if (cursor != null)
                 {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Audio.Media.InterfaceConsts.Data);
-                    cursor.MoveToFirst();
-                    path = cursor.GetString(columnIndex);
+                    if (cursor.MoveToFirst())
+                        path = cursor.GetString(columnIndex);
                 }
             }
             return path;
@@ -170,8 +169,8 @@ namespace FenmeVia.UI.Droid.Views.Capture
                 if (cursor != null)
                 {
                     int columnIndex = cursor.GetColumnIndexOrThrow(MediaStore.Video.Media.InterfaceConsts.Data);
-                    cursor.MoveToFirst();
-                    path = cursor.GetString(columnIndex);
+                    if (cursor.MoveToFirst())
+                        path = cursor.GetString(columnIndex);
                 }
             }
             return path;
@@ -216,6 +215,13 @@ namespace FenmeVia.UI.Droid.Views.Capture
             }
             else
             {
+                return;
+            }
+
+            // The media store has no file for the picked item.
+            if (sourcePath == null)
+            {
+                ViewModel.ReportSuccess("Sorry but there was a problem copying the media file into your library");
                 return;
             }
 

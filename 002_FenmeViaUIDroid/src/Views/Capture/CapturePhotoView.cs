@@ -320,9 +320,11 @@ namespace FenmeVia.UI.Droid.Views.Capture
                         }
 
                         // EXIF attributes are saved after the new JPEG is written so the
-                        // re-encoded file carries the location.
+                        // re-encoded file carries the location. The pixels are upright now, so
+                        // the orientation tag says so.
                         AddPositionIfNecessary(exif,
                             Mvx.Resolve<ILocationService>().BestLastRecentLocation);
+                        exif.SetAttribute(ExifInterface.TagOrientation, ((int)Orientation.Normal).ToString());
                         exif.SaveAttributes();
                     }
                 }
