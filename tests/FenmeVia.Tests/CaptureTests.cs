@@ -164,6 +164,7 @@ namespace FenmeVia.Tests
         public void JobsPendingWhenThePhoneStartsAreUploaded()
         {
             var account = _server.Account("pending@example.org");
+            var paths = new System.Collections.Generic.Dictionary<int, string>();
             var phone = _server.BootRegistered(account, () =>
             {
                 foreach (var type in new[] { FileUtils.MEDIA_TYPE_IMAGE, FileUtils.MEDIA_TYPE_AUDIO, FileUtils.MEDIA_TYPE_VIDEO })
@@ -179,10 +180,11 @@ namespace FenmeVia.Tests
                     File.WriteAllBytes(item.Path, new byte[] { 1, 2, 3, (byte)type });
                     new FenmeVia.Core.Services.MediaItemRepository().Add(item);
                     new UploadJobRepository().AddJob(UploadJobType.Full, item);
+                    paths[type] = item.Path;
                 }
                 var jobs = new UploadJobRepository();
-                jobs.GetByPath(Jobs().Single(j => j.MediaItem.Type == FenmeVia.Core.Models.MediaItemType.AudioReport).MediaItem.Path).UploadJobStatus = UploadJobStatusType.Processing;
-                var video = Jobs().Single(j => j.MediaItem.Type == FenmeVia.Core.Models.MediaItemType.VideoReport).MediaItem.Path;
+                jobs.GetByPath(paths[FileUtils.MEDIA_TYPE_AUDIO]).UploadJobStatus = UploadJobStatusType.Processing;
+                var video = paths[FileUtils.MEDIA_TYPE_VIDEO];
                 lock (_server.Reporting.Uploads)
                     _server.Reporting.Uploads.Add(new ReportingServer.Upload { UploadId = "9" + account.UserId, UserId = account.UserId,
                         Meta = new System.Collections.Generic.Dictionary<string, string> { { "media_type", "2" }, { "filename", video } } });
