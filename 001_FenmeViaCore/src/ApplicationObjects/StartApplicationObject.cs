@@ -1,5 +1,3 @@
-using Android.App;
-using Android.Widget;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using FenmeVia.Core.Enums;
@@ -35,7 +33,6 @@ namespace FenmeVia.Core.ApplicationObjects
             ApplicationSettings.Load();
             ApplicationSettings.DeviceUserAgent = Mvx.Resolve<IPhoneSettingsService>().GetPhoneSettings();
             ApplicationSettings.DisplaySettingsInDebug();
-            var rb = new RadioButton(Application.Context);
 
             // Only a fully authorised registration opens the main menu; every other registration
             // level starts at the welcome screen.

@@ -70,8 +70,7 @@ namespace FenmeVia.Core.Helpers
         private static Java.IO.File NewApplicationEvidenceDirectory()
         {
             var appFileDir = global::Android.App.Application.Context.FilesDir;
-            var witnessDir = new Java.IO.File( appFileDir, "FenmeViaial" );
-            return witnessDir;
+            return new Java.IO.File( appFileDir, "FenmeViaial" );
         }
 
         private static Java.IO.File OldApplicationEvidenceDirectory()
@@ -82,8 +81,7 @@ namespace FenmeVia.Core.Helpers
             }
 
             var publicDir = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures);
-            var witnessDir = new Java.IO.File( publicDir, "FenmeViaial" );
-            return witnessDir;
+            return new Java.IO.File( publicDir, "FenmeViaial" );
         }
 
         /// <summary>
@@ -292,8 +290,7 @@ namespace FenmeVia.Core.Helpers
         public static string GetMediaFileBaseName()
         {
             var mediaStorageDir = MediaStorageDirectory();
-            string baseName = GetBaseName(mediaStorageDir);
-            return baseName;
+            return GetBaseName(mediaStorageDir);
         }
 
         public static Java.IO.File GetFileFromBaseName(string baseName, int type, int fileIndex)
@@ -413,8 +410,7 @@ namespace FenmeVia.Core.Helpers
             var file = new Java.IO.File(fileName);
             var inputStream = new FileInputStream(file);
             mediaMetadataRetriever.SetDataSource(inputStream.FD);
-            var bitmap = mediaMetadataRetriever.GetFrameAtTime(frame);
-            return bitmap;
+            return mediaMetadataRetriever.GetFrameAtTime(frame);
         }
 
         /// <summary>
@@ -432,15 +428,12 @@ namespace FenmeVia.Core.Helpers
             string thumbImage = image.Replace(".jpg", "_s.jpg");
             thumbImage = thumbImage.Replace(".mp4", "_s.jpg");
 
-            string mediaStorageDir = FileUtils.MediaStorageDirectory().AbsolutePath;
-            string filename2 = System.IO.Path.Combine(mediaStorageDir, image);
-
             string thumbNailsDir = FileUtils.MediaThumbNailStorageDirectory().AbsolutePath;
-            string filename1 = System.IO.Path.Combine(thumbNailsDir, thumbImage);
+            string thumbPath = System.IO.Path.Combine(thumbNailsDir, thumbImage);
 
-            if (System.IO.File.Exists(filename1))
+            if (System.IO.File.Exists(thumbPath))
             {
-                image = filename1;
+                image = thumbPath;
             }
 
             return image;

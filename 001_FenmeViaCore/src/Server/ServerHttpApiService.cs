@@ -23,12 +23,10 @@ namespace FenmeVia.Core.Server
         {
             // A fresh client is built per call, so the user agent picks up the current app version
             // each time.
-            var restClient = new RestClient(GetBaseUrl())
+            return new RestClient(GetBaseUrl())
             {
                 UserAgent = "Self Evident App " + Mvx.Resolve<IAppInfoService>().GetAppVersion()
             };
-            
-            return restClient;
         }
 
         /// <summary>
@@ -144,8 +142,7 @@ namespace FenmeVia.Core.Server
             restRequest.AddParameter("media_type", mediaMetaInformationUploadRequest.Media_Type);
 
             // Pixel sizes are only sent for photo items; other media types omit them.
-            if (mediaMetaInformationUploadRequest.MediaItemType == MediaItemType.PhotoReport ||
-                mediaMetaInformationUploadRequest.MediaItemType == MediaItemType.PhotoReport)
+            if (mediaMetaInformationUploadRequest.MediaItemType == MediaItemType.PhotoReport)
             {
                 restRequest.AddParameter("pixel_x_size", mediaMetaInformationUploadRequest.Pixel_X_Size);
                 restRequest.AddParameter("pixel_y_size", mediaMetaInformationUploadRequest.Pixel_Y_Size);

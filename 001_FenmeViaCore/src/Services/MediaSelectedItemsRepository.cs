@@ -27,8 +27,6 @@ namespace FenmeVia.Core.Services
 			IndexFolderName = Path.Combine(mediaStorageDirectory, "Index");
 			IndexFileName = Path.Combine(mediaStorageDirectory, "Index/SelectedMediaItems.json");
 
-			string status = Android.OS.Environment.ExternalStorageState;
-
 			// The folder must exist before Load so the JSON store has a place to read and later
 			// write the index.
 			this.EnsureIndexFolderExists ();

@@ -62,8 +62,8 @@ namespace FenmeVia.Core.ViewModels
 		protected void DoCallPolice()
         {			
             var phoneCallTask = Mvx.Resolve<IMvxPhoneCallTask>();
-            // Calls the emergency number 112 with the display name "Police".
-            phoneCallTask.MakePhoneCall("Police", "112");
+            // Calls the emergency number with the display name "Police".
+            phoneCallTask.MakePhoneCall("Police", Constants.EmergencyNumber);
         }
     }
 }

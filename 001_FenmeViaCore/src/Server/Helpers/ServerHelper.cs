@@ -11,7 +11,7 @@ namespace FenmeVia.Core.Server.Helpers
         public static string ServerDate(DateTime date)
         {
             DateTimeOffset offset = date;
-            return string.Format("{0}", offset.ToString("o"));
+            return offset.ToString("o");
         }
     }
 }

@@ -97,8 +97,7 @@ namespace FenmeVia.Core.Services.Reporting
 
                 // True only when every job is DataUploaded, e.g. 2 of 3 uploaded gives false. An
                 // empty list would give true.
-                var allSent = MediaUploadJobs.Count(j => j.UploadJobStatus == UploadJobStatusType.DataUploaded) ==
-                              MediaUploadJobs.Count;
+                var allSent = dataUploadCount == totalCount;
 
                 // A getter with a side effect: reading it after all items arrive drops the tracked
                 // handles.
@@ -140,7 +139,7 @@ namespace FenmeVia.Core.Services.Reporting
                     response.Data = XmlDeserialiserHelper.MediaInformationUploadResponseDeserialise(response.Content);
                     // Server success needs both the transport result and a "YES" in the body; a
                     // parse failure is swallowed and leaves Success from the transport.
-                    response.Success &= ((MediaMetaInformationUploadResponse)response.Data).Success == "YES";
+                    response.Success &= response.Data.Success == "YES";
                 }
                 catch (Exception)
                 {
@@ -160,11 +159,11 @@ namespace FenmeVia.Core.Services.Reporting
                 if (response.Success)
                 {
                     Trace.Info("UploadMediaMetaInformation UploadId:{0}",
-                                            ((MediaMetaInformationUploadResponse)response.Data).Upload_Id);
+                                            response.Data.Upload_Id);
                     // UploadId must be stored before the file step, which maps it into the data
                     // request.
                     mediaUploadJob.UploadJobStatus = UploadJobStatusType.MetaInformationUploaded;
-                    mediaUploadJob.UploadId = ((MediaMetaInformationUploadResponse)(response.Data)).Upload_Id;
+                    mediaUploadJob.UploadId = response.Data.Upload_Id;
                     UploadMediaFile(mediaUploadJob);
                 }
                 else
@@ -204,7 +203,7 @@ namespace FenmeVia.Core.Services.Reporting
                 try
                 {
                     response.Data = XmlDeserialiserHelper.MediaDataUploadResponseDeserialise(response.Content);
-                    response.Success &= ((MediaDataUploadResponse)response.Data).Success == "YES";
+                    response.Success &= response.Data.Success == "YES";
                 }
                 catch (Exception)
                 {
@@ -225,13 +224,11 @@ namespace FenmeVia.Core.Services.Reporting
                 {
                     Trace.Info(
                         "ProcessFullUploadJob (Upload Media Data - Response Received) - Path: {0}   Result Success: {1}",
-                        mediaUploadJob.MediaItem.Path, ((MediaDataUploadResponse)response.Data).Success);
+                        mediaUploadJob.MediaItem.Path, response.Data.Success);
                     // Here the "YES" test ignores case, while the one above it does not; with a
                     // lower-case "yes" Success is already false, so this else branch is reached
                     // only when they agree.
-                    if (((MediaDataUploadResponse)response.Data).Success.Equals("YES",
-                                                                                StringComparison.
-                                                                                    CurrentCultureIgnoreCase))
+                    if (response.Data.Success.Equals("YES", StringComparison.CurrentCultureIgnoreCase))
                     {
                         // Status is set before the check so this job counts towards the total;
                         // both under one lock, so of two replies at once only the last sends.

@@ -150,7 +150,7 @@ namespace FenmeVia.Core.UploadManager.Services
 				// afterwards.
 				if (JobDone(uploadJobStatus, _items[path].UploadJobType))
 				{
-					Trace.Info("Job done for media item {0} - removing from queue", new object[]{path});
+					Trace.Info("Job done for media item {0} - removing from queue", path);
 					_items.Remove(path);
 				}
 
@@ -198,7 +198,7 @@ namespace FenmeVia.Core.UploadManager.Services
             }
             catch (UnauthorizedAccessException)
             {
-                Trace.Error("Couldn't create folder {0}", new object[] { IndexFolderName });
+                Trace.Error("Couldn't create folder {0}", IndexFolderName);
             }
         }
 

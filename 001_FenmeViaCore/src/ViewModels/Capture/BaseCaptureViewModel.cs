@@ -30,7 +30,7 @@ namespace FenmeVia.Core.ViewModels.Capture
 			// so the selection always tracks the current capture.
 			set
 			{
-                MediaSelectedItemsRepository.SetByFileName(new string[] {value});
+                MediaSelectedItemsRepository.SetByFileName(value);
 				_mediaFileName = value;
 				RaisePropertyChanged(() => MediaFileName);
 			}

@@ -39,7 +39,6 @@ namespace FenmeVia.Core.ViewModels.Capture
         private void DoReviewCommand()
         {
              ShowViewModel<CaptureAudioReviewViewModel>(new {fileName = this.MediaFileName, isReview = "false"});
-             return;
         }
 
 		protected override MediaItemType MediaItemType

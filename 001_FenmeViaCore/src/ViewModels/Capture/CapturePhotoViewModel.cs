@@ -40,7 +40,6 @@ namespace FenmeVia.Core.ViewModels.Capture
         private void DoReviewCommand()
         {
              ShowViewModel<CapturePhotoReviewViewModel>(new {fileName = MediaFileName, isReview = "false"}); 
-             return;
         }
 
 		protected override MediaItemType MediaItemType

@@ -45,7 +45,6 @@ namespace FenmeVia.Core.ViewModels.Capture
         private void DoReviewCommand()
         {
             ShowViewModel<CaptureVideoReviewViewModel>(new { fileName = this.MediaFileName, isReview = "false" });
-            return;
         }
 
 		protected override MediaItemType MediaItemType

@@ -97,7 +97,7 @@ namespace FenmeVia.Core.ViewModels.Register
                 {
                     if (_countryNames[i].Str == value.Str)
                     {
-                        CountryCode = _countryCodes.ToList()[i];
+                        CountryCode = _countryCodes[i];
                     }
                 }
 

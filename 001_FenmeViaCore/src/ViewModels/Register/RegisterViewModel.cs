@@ -109,9 +109,8 @@ namespace FenmeVia.Core.ViewModels.Register
                 {
                     if(_countryNames[i].Str == value.Str)
                     {
-                        // ToList copies the code list on each match; the index must exist in codes
-                        // or this throws.
-                        CountryCode = _countryCodes.ToList()[i];
+                        // The index must exist in codes or this throws.
+                        CountryCode = _countryCodes[i];
                     }
                 }
                 RaisePropertyChanged(() => CountryName);

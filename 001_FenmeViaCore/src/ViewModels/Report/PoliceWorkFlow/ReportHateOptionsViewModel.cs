@@ -106,10 +106,10 @@ namespace FenmeVia.Core.ViewModels.Report.PoliceWorkFlow
                                                       // Property names of the anonymous object must match
                                                       // the Init parameter names of the splash view model,
                                                       // which MvvmCross binds by name.
-                                                      ShowViewModel<ReportHateLondonSplashViewModel>(new { policeReportType = PoliceReportType.HateSupport, policeAreaEnum = ( PoliceAreaEnum )PoliceArea.Area });
+                                                      ShowViewModel<ReportHateLondonSplashViewModel>(new { policeReportType = PoliceReportType.HateSupport, policeAreaEnum });
                                                       break;
                                                   case PoliceAreaEnum.Sussex:
-                                                      ShowViewModel<ReportHateSussexSplashViewModel>(new { policeReportType = PoliceReportType.HateSupport, policeAreaEnum = ( PoliceAreaEnum )PoliceArea.Area });
+                                                      ShowViewModel<ReportHateSussexSplashViewModel>(new { policeReportType = PoliceReportType.HateSupport, policeAreaEnum });
                                                       break;
                                               }
                                           });
