@@ -60,7 +60,7 @@ namespace FenmeVia.UI.Droid
                 {
                     var loadedFrom = Intent.Extras.GetString("LoadedFrom");
 
-                    // An unknown or unparsable "LoadedFrom" value falls back to None; with no
+                    // An unknown or unparsable "LoadedFrom" value falls back to Unknown; with no
                     // extra at all the field keeps its default.
                     if (!MapsCoordinatorLoadedFromType.TryParse(loadedFrom, out _mapsCoordinatorLoadedFromType))
                         _mapsCoordinatorLoadedFromType = MapsCoordinatorLoadedFromType.Unknown;
@@ -164,14 +164,14 @@ namespace FenmeVia.UI.Droid
 
 			    var icon = BitmapDescriptorFactory.FromResource(Resource.Drawable.ic_red_pin);
 
-                var mkr = new MarkerOptions()
+                var markerOptions = new MarkerOptions()
 					.SetSnippet("Location")
 					.SetPosition(pos)
 					.SetTitle("Marker")
 					.Draggable(true)
                     .SetIcon(icon);
 
-                _marker = _map.AddMarker(mkr);
+                _marker = _map.AddMarker(markerOptions);
 
                 if (_marker != null)
 			    {
@@ -230,22 +230,22 @@ namespace FenmeVia.UI.Droid
 
         private void SetupGeocodeButton()
         {
-            var geocodeButon = FindViewById<Button>(Resource.Id.GeocodeButton);
-            geocodeButon.Click += GeocodeButtonOnClick;
+            var geocodeButton = FindViewById<Button>(Resource.Id.GeocodeButton);
+            geocodeButton.Click += GeocodeButtonOnClick;
         }
 
         private void GeocodeButtonOnClick(object sender, System.EventArgs eventArgs)
         {
             // Geocoding does network I/O, so it runs off the UI thread; the camera move is posted
             // back to it.
-            var thread = new System.Threading.Thread(InitRender);
+            var thread = new System.Threading.Thread(GeocodeLocationName);
             thread.Start();
         }
 
         private void SetupZoomCurrentLocationButton()
         {
-            var geocodeButon = FindViewById<Button>(Resource.Id.ZoomCurrentLocationButton);
-            geocodeButon.Click += (sender, e) =>
+            var zoomButton = FindViewById<Button>(Resource.Id.ZoomCurrentLocationButton);
+            zoomButton.Click += (sender, e) =>
             {
                 CenterMapOnCurrentLocation();
             };
@@ -256,7 +256,7 @@ namespace FenmeVia.UI.Droid
 	        get { return Mvx.Resolve<ILocationService>(); }
 	    }
 
-        private void InitRender()
+        private void GeocodeLocationName()
         {
             var geocoder = new Geocoder(this);
 
@@ -270,19 +270,19 @@ namespace FenmeVia.UI.Droid
                 // backend service) leaves the camera where it is.
                 addresses = geocoder.GetFromLocationName(textView.Text, 1);
 
-                System.Action sho = () =>
+                System.Action moveToFirstAddress = () =>
                 {
                     if (addresses == null)
                         return;
 
-                    var dima = System.Linq.Enumerable.ToList(addresses);
+                    var found = System.Linq.Enumerable.ToList(addresses);
 
-                    if (System.Linq.Enumerable.Any(dima))
-                        MoveCameraToLocation(new LatLng(dima[0].Latitude, dima[0].Longitude));
+                    if (System.Linq.Enumerable.Any(found))
+                        MoveCameraToLocation(new LatLng(found[0].Latitude, found[0].Longitude));
                 };
 
                     // GoogleMap calls must run on the UI thread.
-                    this.RunOnUiThread(sho);
+                    this.RunOnUiThread(moveToFirstAddress);
             }
             catch (IOException)
             {

@@ -24,9 +24,9 @@ namespace FenmeVia.UI.Droid.Bindings
         {
             // The value must be the exact name of a PoliceAreaEnum member. A null or unknown
             // string makes Enum.Parse throw.
-            String perpetratorStatus = (String)value;
+            String policeAreaName = (String)value;
 
-            PoliceAreaEnum policeArea = (PoliceAreaEnum)Enum.Parse(typeof(PoliceAreaEnum), perpetratorStatus);
+            PoliceAreaEnum policeArea = (PoliceAreaEnum)Enum.Parse(typeof(PoliceAreaEnum), policeAreaName);
 
             if (policeArea == PoliceAreaEnum.London)
             {

@@ -24,12 +24,12 @@ namespace FenmeVia.UI.Droid.Services
                     retriever.SetDataSource(fileName);
                     var duration = retriever.ExtractMetadata(MetadataKey.Duration);
 
-                    int durSec = 0;
+                    int durationMs = 0;
                     // Duration comes in milliseconds and is cut down to whole seconds, e.g.
                     // "65432" becomes "65"; text that doesn't parse is kept as it is.
-                    if (Int32.TryParse(duration, out durSec))
+                    if (Int32.TryParse(duration, out durationMs))
                     {
-                        duration = ((int) (durSec/1000.0)).ToString();
+                        duration = (durationMs / 1000).ToString();
                     }
 
                     var date = retriever.ExtractMetadata(MetadataKey.Date);

@@ -57,7 +57,7 @@ namespace FenmeVia.UI.Droid.Views
             var imageView = new ImageView(this);
             // DecodeFile loads the full-size image into memory; if the file can't be decoded the
             // result is null and CreateBitmap below fails.
-            var bi = BitmapFactory.DecodeFile(ViewModel.FileName);
+            var bitmap = BitmapFactory.DecodeFile(ViewModel.FileName);
 
             var matrix = new Matrix();
             // The image is turned as its orientation tag says; an upright one is not turned.
@@ -66,8 +66,8 @@ namespace FenmeVia.UI.Droid.Views
 
             // Passing true for filter smooths the rotated bitmap; the rotated copy is separate, so
             // memory use doubles while both exist.
-            Bitmap n = Bitmap.CreateBitmap(bi, 0, 0, bi.Width, bi.Height, matrix, true);
-            imageView.SetImageBitmap(n);
+            Bitmap rotated = Bitmap.CreateBitmap(bitmap, 0, 0, bitmap.Width, bitmap.Height, matrix, true);
+            imageView.SetImageBitmap(rotated);
 
             statementLayout.AddView(imageView);
         }
@@ -104,9 +104,9 @@ namespace FenmeVia.UI.Droid.Views
 
 	        // Wrap-content size with centre gravity lets the video keep its own size in the middle
 	        // of the layout.
-	        var a = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent) {Gravity = GravityFlags.Center};
+	        var layoutParams = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.WrapContent, LinearLayout.LayoutParams.WrapContent) {Gravity = GravityFlags.Center};
 
-            statementLayout.AddView(_videoView, a);
+            statementLayout.AddView(_videoView, layoutParams);
 
             _videoView.SetVideoPath(ViewModel.FileName);
 
@@ -121,11 +121,11 @@ namespace FenmeVia.UI.Droid.Views
             // Prepared fires.
             _videoView.Start ();
 
-	        var rl = FindViewById<RelativeLayout>(Resource.Id.StatementView);
+	        var statementView = FindViewById<RelativeLayout>(Resource.Id.StatementView);
 
             // A touch anywhere on the root layout brings the controls back, because they are shown
             // with timeout 0 and would otherwise stay hidden once dismissed.
-            rl.Touch += BasePageOnTouch;
+            statementView.Touch += BasePageOnTouch;
 	    }
 
 	    private void BasePageOnTouch(object sender, View.TouchEventArgs touchEventArgs)
@@ -150,7 +150,7 @@ namespace FenmeVia.UI.Droid.Views
             _mediaController.Show(0);
 	    }
 
-	    private void DoHack(object sender, EventArgs eventArgs)
+	    private void ShowRuntime(object sender, EventArgs eventArgs)
 	    {
 	        var file = new File(ViewModel.FileName);
 
@@ -310,8 +310,8 @@ namespace FenmeVia.UI.Droid.Views
                 {
                     // Back finishes the hosting activity directly; this assumes the controller's
                     // context is an Activity.
-                    var a = this.Context as Activity;
-                    a.Finish();
+                    var activity = this.Context as Activity;
+                    activity.Finish();
                     return true;
                 }
                 return base.DispatchKeyEvent(e);

@@ -201,17 +201,17 @@ namespace FenmeVia.UI.Droid.Views.Capture
             if (requestCode == ImportAudioIntent)
             {
                 sourcePath = GetPathToAudio(data.Data);
-                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.eAudio, 0).ToString();
+                outputPath = FileUtils.GetOutputMediaFile(FileUtils.MEDIA_TYPE_AUDIO, 0).ToString();
             }
             else if (requestCode == ImportPhotoIntent)
             {
                 sourcePath = GetPathToImage(data.Data);
-                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.ePhoto, 0).ToString();
+                outputPath = FileUtils.GetOutputMediaFile(FileUtils.MEDIA_TYPE_IMAGE, 0).ToString();
             }
             else if (requestCode == ImportVideoIntent)
             {
                 sourcePath = GetPathToVideo(data.Data);
-                outputPath = FileUtils.GetOutputMediaFile((int)MediaType.eVideo, 0).ToString();
+                outputPath = FileUtils.GetOutputMediaFile(FileUtils.MEDIA_TYPE_VIDEO, 0).ToString();
             }
             else
             {
@@ -231,13 +231,9 @@ namespace FenmeVia.UI.Droid.Views.Capture
 
                 Trace.Info("Import Media - OnActivityResult - sourcePath: " + sourcePath + " outputPath: " + outputPath);
 
-                // Success is judged only by whether the output file exists. The two lengths below
-                // are read but never compared.
+                // Success is judged only by whether the output file exists.
                 if (System.IO.File.Exists(outputPath))
                 {
-                    long sourceLength = new System.IO.FileInfo(sourcePath).Length;
-                    long destLength = new System.IO.FileInfo(outputPath).Length;
-
                     // Thumbnails are made on a pool thread so a large image or video does not
                     // block the UI thread. Audio gets no thumbnail.
                     if (requestCode == ImportPhotoIntent)

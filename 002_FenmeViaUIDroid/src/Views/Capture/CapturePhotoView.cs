@@ -202,7 +202,7 @@ namespace FenmeVia.UI.Droid.Views.Capture
         /// </summary>
         public void OnPictureTaken(byte[] data, Camera camera)
         {
-            string mediaFile = FileUtils.GetOutputMediaFile(1, 0).ToString();
+            string mediaFile = FileUtils.GetOutputMediaFile(FileUtils.MEDIA_TYPE_IMAGE, 0).ToString();
             ViewModel.MediaFileName = mediaFile;
 
             var fileStore = Mvx.Resolve<IMvxFileStore>();

@@ -60,7 +60,7 @@ namespace FenmeVia.UI.Droid.Views.Capture
         private void StartVideo()
         {
             Trace.Info("Start Video");
-            SetMediaFile(FileUtils.GetOutputMediaFile(2, 0).ToString());
+            SetMediaFile(FileUtils.GetOutputMediaFile(FileUtils.MEDIA_TYPE_VIDEO, 0).ToString());
 
             ViewModel.MediaFileName = _path;
             Intent intent = new Intent(MediaStore.ActionVideoCapture);

@@ -34,7 +34,7 @@ namespace FenmeVia.UI.Droid.Views.MainMenu
 			// before MvvmCross builds the view.
 			base.OnCreate (bundle);
 
-            Title = Title = Mvx.Resolve<IAppInfoService>().GetAppTitleAndVersion();
+            Title = Mvx.Resolve<IAppInfoService>().GetAppTitleAndVersion();
 
             // Runs on every OnCreate, so starting the service again after the activity is
             // recreated must be harmless.

@@ -20,12 +20,12 @@ namespace FenmeVia.UI.Droid.Views.Register
 		    var password = FindViewById<EditText>(Resource.Id.login_password);
             // The keyboard's Done action on the password field runs the same login command as the
             // login button.
-            password.SetOnEditorActionListener(new GeneralOnEdtiorActionListener { OnDone = () => ViewModel.LoginCommand.Execute() });
+            password.SetOnEditorActionListener(new GeneralOnEditorActionListener { OnDone = () => ViewModel.LoginCommand.Execute() });
 
-		    var register = (TextView) FindViewById(Resource.Id.register_label);
+		    var register = FindViewById<TextView>(Resource.Id.register_label);
 			// The flags are ORed so the existing paint flags are kept and underline is added.
 			register.PaintFlags = register.PaintFlags | PaintFlags.UnderlineText;
-		    Title = Title = Mvx.Resolve<IAppInfoService>().GetAppTitleAndVersion();		
+		    Title = Mvx.Resolve<IAppInfoService>().GetAppTitleAndVersion();		
 		}
 
 		protected override void OnResume ()

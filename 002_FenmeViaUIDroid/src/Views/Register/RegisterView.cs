@@ -21,9 +21,9 @@ namespace FenmeVia.UI.Droid.Views.Register
 
 			// The Done action on the keyboard submits registration, so the user does not need to
 			// tap the button.
-			emailAddressEditText.SetOnEditorActionListener (new GeneralOnEdtiorActionListener {OnDone = () => ViewModel.RegisterCommand.Execute ()});
+			emailAddressEditText.SetOnEditorActionListener (new GeneralOnEditorActionListener {OnDone = () => ViewModel.RegisterCommand.Execute ()});
 
-        	Title = Title = Cirrious.CrossCore.Mvx.Resolve<IAppInfoService>().GetAppTitleAndVersion();
+        	Title = Cirrious.CrossCore.Mvx.Resolve<IAppInfoService>().GetAppTitleAndVersion();
         }
 
         protected override void OnResume()

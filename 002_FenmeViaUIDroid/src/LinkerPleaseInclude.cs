@@ -78,11 +78,11 @@ namespace FenmeVia.UI.Droid
             changed.CollectionChanged += (s, e) => {
                 string foo = string.Format(
                     "{0}{1}{2}{3}{4}",
-                    (object)e.Action,
-                    (object)e.NewItems,
-                    (object)e.NewStartingIndex,
-                    (object)e.OldItems,
-                    (object)e.OldStartingIndex);
+                    e.Action,
+                    e.NewItems,
+                    e.NewStartingIndex,
+                    e.OldItems,
+                    e.OldStartingIndex);
             };
         }
 

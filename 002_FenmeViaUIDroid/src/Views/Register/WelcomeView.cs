@@ -5,7 +5,7 @@ using FenmeVia.Core.ViewModels.Register;
 namespace FenmeVia.UI.Droid.Views.Register
 {
     [Activity(Theme = "@android:style/Theme.NoTitleBar", Label = "Welcome")]
-    public class WelomeView : BaseView<WelcomeViewModel>
+    public class WelcomeView : BaseView<WelcomeViewModel>
     {
         protected override void OnViewModelSet()
         {

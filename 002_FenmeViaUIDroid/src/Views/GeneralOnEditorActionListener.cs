@@ -8,7 +8,7 @@ namespace FenmeVia.UI.Droid.Views
     /// <summary>
     /// Listener that runs OnDone when the keyboard's Done action is pressed.
     /// </summary>
-    public class GeneralOnEdtiorActionListener : Java.Lang.Object, TextView.IOnEditorActionListener
+    public class GeneralOnEditorActionListener : Java.Lang.Object, TextView.IOnEditorActionListener
     {
         public Action OnDone { get; set; }
 
